@@ -1,0 +1,178 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using Boo.Lang;
+using UnityEngine;
+using Object=UnityEngine.Object;
+[System.Serializable()]
+public class Level_1 : MonoBehaviour {
+	public GUIStyle Stilo;
+	public bool Destruid;
+	public bool finished;
+	public bool End;
+	public GUISkin Complete;
+	public GUISkin EndS;
+	private int Mision2;
+	public int MisionLvl;
+	public AudioClip SoundComplete;
+	public AudioClip Ednsound;
+	public Level_1()
+	{
+	}
+	/// <summary>
+	/// The exit completes only when no object tagged Enemy is left. Otherwise it shows the
+	/// kill-all-zombies prompt.
+	/// </summary>
+	public virtual  void  OnTriggerEnter ( Collider  other  )  {
+		if (((Component)other).tag == "Player" && !((bool)GameObject.FindWithTag("Enemy")))
+		{
+			StartCoroutine(LevelComplete());
+		}
+		else
+		{
+			if (((Component)other).tag == "Player" && ((bool)GameObject.FindWithTag("Enemy")))
+			{
+				StartCoroutine(KillEnemies());
+			}
+		}
+	}
+	public virtual  IEnumerator  LevelComplete ()  {
+		// Missions 1 to 5 set finished before waiting, so re-entering the trigger does not repeat
+		// them. Mission 6 sets End instead.
+		if (!(bool)(finished))
+		{
+			{
+				// Only the branch matching MisionLvl runs. Values outside 1 to 6 do nothing, and
+				// finished stays false.
+				bool condition = (int)(MisionLvl) == 1;
+				if (condition)
+				{
+					(( (Public)((GameObject)GameObject.Find("Publicidad")).GetComponent(typeof(Public)) ) as Public).hidebaner();
+					// Setting finished also makes OnGUI draw the full-screen Complete box for the
+					// rest of the wait.
+					finished = true;
+					(( (Manage)((GameObject)GameObject.Find("Manager")).GetComponent(typeof(Manage)) ) as Manage).Savegame();
+					((Component)this).audio.clip = SoundComplete;
+					((Component)this).audio.Play();
+					// Mission n unlocks the next one by writing key "Mision(n+1)" with value n+1.
+					// For example, mission 2 writes Mision3 = 3.
+					PlayerPrefs.SetInt("Mision2", 2);
+					(( (Public)((GameObject)GameObject.Find("Publicidad")).GetComponent(typeof(Public)) ) as Public).showinter();
+					// The 7 seconds let the completion sound and interstitial play before the
+					// lobby scene loads.
+					yield return new WaitForSeconds(7);
+					Application.LoadLevel("Looby");
+				}
+			}
+			{
+				bool condition = (int)(MisionLvl) == 2;
+				if (condition)
+				{
+					(( (Public)((GameObject)GameObject.Find("Publicidad")).GetComponent(typeof(Public)) ) as Public).hidebaner();
+					finished = true;
+					(( (Manage)((GameObject)GameObject.Find("Manager")).GetComponent(typeof(Manage)) ) as Manage).Savegame();
+					((Component)this).audio.clip = SoundComplete;
+					((Component)this).audio.Play();
+					PlayerPrefs.SetInt("Mision3", 3);
+					(( (Public)((GameObject)GameObject.Find("Publicidad")).GetComponent(typeof(Public)) ) as Public).showinter();
+					yield return new WaitForSeconds(7);
+					Application.LoadLevel("Looby");
+				}
+			}
+			{
+				bool condition = (int)(MisionLvl) == 3;
+				if (condition)
+				{
+					(( (Public)((GameObject)GameObject.Find("Publicidad")).GetComponent(typeof(Public)) ) as Public).hidebaner();
+					finished = true;
+					(( (Manage)((GameObject)GameObject.Find("Manager")).GetComponent(typeof(Manage)) ) as Manage).Savegame();
+					((Component)this).audio.clip = SoundComplete;
+					((Component)this).audio.Play();
+					PlayerPrefs.SetInt("Mision4", 4);
+					(( (Public)((GameObject)GameObject.Find("Publicidad")).GetComponent(typeof(Public)) ) as Public).showinter();
+					yield return new WaitForSeconds(7);
+					Application.LoadLevel("Looby");
+				}
+			}
+			{
+				bool condition = (int)(MisionLvl) == 4;
+				if (condition)
+				{
+					(( (Public)((GameObject)GameObject.Find("Publicidad")).GetComponent(typeof(Public)) ) as Public).hidebaner();
+					finished = true;
+					(( (Manage)((GameObject)GameObject.Find("Manager")).GetComponent(typeof(Manage)) ) as Manage).Savegame();
+					((Component)this).audio.clip = SoundComplete;
+					((Component)this).audio.Play();
+					PlayerPrefs.SetInt("Mision5", 5);
+					(( (Public)((GameObject)GameObject.Find("Publicidad")).GetComponent(typeof(Public)) ) as Public).showinter();
+					yield return new WaitForSeconds(7);
+					Application.LoadLevel("Looby");
+				}
+			}
+			{
+				bool condition = (int)(MisionLvl) == 5;
+				if (condition)
+				{
+					(( (Public)((GameObject)GameObject.Find("Publicidad")).GetComponent(typeof(Public)) ) as Public).hidebaner();
+					finished = true;
+					(( (Manage)((GameObject)GameObject.Find("Manager")).GetComponent(typeof(Manage)) ) as Manage).Savegame();
+					((Component)this).audio.clip = SoundComplete;
+					((Component)this).audio.Play();
+					PlayerPrefs.SetInt("Mision6", 6);
+					(( (Public)((GameObject)GameObject.Find("Publicidad")).GetComponent(typeof(Public)) ) as Public).showinter();
+					yield return new WaitForSeconds(7);
+					Application.LoadLevel("Looby");
+				}
+			}
+			{
+				bool condition = (int)(MisionLvl) == 6;
+				if (condition)
+				{
+					(( (Public)((GameObject)GameObject.Find("Publicidad")).GetComponent(typeof(Public)) ) as Public).hidebaner();
+					End = true;
+					(( (Manage)((GameObject)GameObject.Find("Manager")).GetComponent(typeof(Manage)) ) as Manage).Savegame();
+					(( (Manage)((GameObject)GameObject.Find("Manager")).GetComponent(typeof(Manage)) ) as Manage).Endgame();
+					((Component)this).audio.clip = Ednsound;
+					((Component)this).audio.Play();
+					// The final mission waits 30 seconds for the ending sound, then opens the page
+					// and returns to the lobby.
+					yield return new WaitForSeconds(30);
+					Application.OpenURL("https://www.facebook.com/Gartebexgames");
+					Application.LoadLevel("Looby");
+				}
+			}
+		}
+	}
+	public virtual  IEnumerator  KillEnemies ()  {
+		// The prompt stays up for 3 seconds per trigger entry.
+		Destruid = true;
+		yield return new WaitForSeconds(3);
+		Debug.Log("Destruye los enemigos");
+		Destruid = false;
+	}
+	public virtual  void  Start ()  {
+		// The font scales with screen width. For example, 1280 px gives 1280 * 5 / 100 = 64.
+		Stilo.fontSize = Screen.width * 5 / 100;
+	}
+	public virtual  void  OnGUI ()  {
+		if (Destruid)
+		{
+			// The label is placed at 35% and 43% of the screen. Its width and height both come
+			// from the screen width.
+			GUI.Label(new Rect(Screen.width * 35 / 100, Screen.height * 43 / 100, Screen.width * 6 / 100, Screen.width * 6 / 100), "kill all zombies", Stilo);
+		}
+		if (finished)
+		{
+			GUI.skin = Complete;
+			GUI.Box(new Rect(0, 0, Screen.width, Screen.height), string.Empty);
+		}
+		// End is drawn after finished, so its skin covers the Complete one when both are set.
+		if (End)
+		{
+			GUI.skin = EndS;
+			GUI.Box(new Rect(0, 0, Screen.width, Screen.height), string.Empty);
+		}
+	}
+	public virtual  void  Main ()  {
+	}
+}
