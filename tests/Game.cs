@@ -35,10 +35,12 @@ public sealed class Game
 	}
 
 	/// <summary>Runs the commands and returns only what they printed.</summary>
-	public List<string> Said(params string[] lines)
+	public List<string> Said(params string[] lines) => Said(() => Do(lines));
+
+	public List<string> Said(Action act)
 	{
 		int from = Lines.Count;
-		Do(lines);
+		act();
 		return Lines.Skip(from).ToList();
 	}
 
@@ -49,7 +51,7 @@ public sealed class Game
 	public string Saved => File.ReadAllText(Prefs);
 
 	/// <summary>Intro, promotion, start screen and lobby as a player goes through them.</summary>
-	public Game ToLobby() => Do("wait 5.1", "click 1000 650", "wait 1", "tap 640 360");
+	public Game ToLobby() => Do("wait 5.1", "click 1000 650", "wait 1", "tap 640 360", "wait 1");
 
 	/// <summary>From the lobby through the missions panel and the loading screen into Level_N.</summary>
 	public Game ToLevel(int mission)
