@@ -28,7 +28,7 @@ namespace UnityEngine
 		Material own;
 		public bool enabled = true;
 		/// <summary>This renderer's own material, made on first use.</summary>
-		public Material material => own ??= new Material { name = gameObject.name + " (Instance)" };
+		public Material material => own ??= new Material();
 	}
 
 	public class Camera : Behaviour

@@ -310,11 +310,11 @@ namespace UnityEngine
 				if (parent != null) { to.transform.parent = parent; parent.children.Add(to.transform); }
 				foreach (Component c in from.components.Skip(1))
 				{
-					var copy = (Component)typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(c, null);
+					var copy = Shallow(c);
 					copy.gameObject = to;
 					if (copy is MonoBehaviour b) b.awoken = b.started = false;
 					if (copy is Animation a)
-						a.states = a.states.ToDictionary(s => s.Key, s => (AnimationState)typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(s.Value, null));
+						a.states = a.states.ToDictionary(s => s.Key, s => Shallow(s.Value));
 					to.components.Add(copy);
 					map[c] = copy;
 					copies.Add(copy);
@@ -337,6 +337,9 @@ namespace UnityEngine
 					}
 			return root;
 		}
+
+		static T Shallow<T>(T original) =>
+			(T)typeof(object).GetMethod("MemberwiseClone", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(original, null);
 
 		internal static bool Call(Component target, string method) => Call(target, method, null, false, out _);
 		internal static bool Call(Component target, string method, object value, bool withValue) => Call(target, method, value, withValue, out _);

@@ -61,12 +61,11 @@ namespace UnityEngine
 	/// <summary>Records what OnGUI draws for the host; a click fed for the frame presses the first button that holds it.</summary>
 	public static class GUI
 	{
-		static GUISkin current;
-		public static GUISkin skin { get => current; set => current = value; }
+		public static GUISkin skin { get; set; }
 
 		static void Draw(string kind, Rect rect, string what) => Host.drawn.Add($"{kind} {what} {rect}");
 
-		public static void Box(Rect position, string text) => Draw("box", position, current == null ? "" : "skin " + current.name);
+		public static void Box(Rect position, string text) => Draw("box", position, skin == null ? "" : "skin " + skin.name);
 		public static void Label(Rect position, string text) => Draw("label", position, $"\"{text}\"");
 		public static void Label(Rect position, string text, GUIStyle style) => Draw("label", position, $"\"{text}\" size {style.fontSize}");
 		public static void Label(Rect position, Texture image) => Draw("label", position, "texture " + image?.name);
