@@ -84,7 +84,7 @@ namespace UnityEngine
 				if (!o.activeInHierarchy) continue;
 				foreach (Component c in o.components)
 				{
-					if (!(c is CapsuleCollider cap) || cap.destroyed || cap.radius <= 0) continue;
+					if (!(c is CapsuleCollider cap) || cap.radius <= 0) continue;
 					float? t = Hit(origin, d, cap);
 					if (t.HasValue && t.Value <= best)
 					{

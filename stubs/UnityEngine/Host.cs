@@ -38,6 +38,8 @@ namespace UnityEngine
 		static readonly List<Routine> routines = new List<Routine>();
 		static readonly List<GameObject> doomed = new List<GameObject>();
 		static readonly Dictionary<string, Action> scenes = new Dictionary<string, Action>();
+		/// <summary>The methods of each script type by message name, looked up once.</summary>
+		static readonly Dictionary<(Type, string), MethodInfo[]> methods = new Dictionary<(Type, string), MethodInfo[]>();
 		internal static Vector2? click;
 		internal static string pendingScene;
 
@@ -348,8 +350,10 @@ namespace UnityEngine
 		internal static bool Call(Component target, string method, object value, bool withValue, out object result)
 		{
 			result = null;
-			MethodInfo[] found = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-				.Where(m => m.Name == method && m.GetParameters().Length <= 1).ToArray();
+			var key = (target.GetType(), method);
+			if (!methods.TryGetValue(key, out MethodInfo[] found))
+				methods[key] = found = target.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+					.Where(m => m.Name == method && m.GetParameters().Length <= 1).ToArray();
 			if (found.Length == 0) return false;
 			bool wantValue = withValue || value != null;
 			MethodInfo chosen = found.FirstOrDefault(m => m.GetParameters().Length == (wantValue ? 1 : 0)) ?? found[0];

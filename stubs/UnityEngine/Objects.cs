@@ -139,7 +139,7 @@ namespace UnityEngine
 		/// <summary>Stops the coroutines of this behaviour that were started by that name.</summary>
 		public void StopCoroutine(string methodName) => Host.StopRoutines(this, methodName);
 
-		public void Invoke(string methodName, float time) => Host.invokes.Add(new Host.Pending(this, methodName, Time.time + time));
+		public void Invoke(string methodName, float time) => Host.invokes.Add(new Host.Pending(this, methodName, Time.now + time));
 		public bool IsInvoking(string methodName) => Host.invokes.Exists(p => p.owner == this && p.method == methodName);
 	}
 
