@@ -221,8 +221,8 @@ public class Pistola:MonoBehaviour{
 
 	public virtual IEnumerator ReloadGun(){
 		// Full refill path: tops the magazine up to ClipsMaximos (17) whenever at least 16 rounds
-		// are in reserve, e.g. Clips 5 gives ClipsLeft 12 and the reserve drops by 12.
-		if (Bullets >= 16 && Clips <= 16) {	
+		// are in reserve and cover the gap, e.g. Clips 5 gives ClipsLeft 12; the reserve drops by 12.
+		if (Bullets >= 16 && Clips <= 16 && Bullets >= ClipsMaximos - Clips) {	
 			audio.clip = ReloadClip;
 			audio.loop = false;
 			audio.Play ();
@@ -245,13 +245,13 @@ public class Pistola:MonoBehaviour{
 			ClipsLeft = ClipsMaximos - Clips;
 			animation.CrossFade ("Reload");
 			StartCoroutine (audioreload ());
-			// Only one of these two blocks changes the ammo per call: after the first subtracts
-			// ClipsLeft, the reserve is never below ClipsLeft unless it already was.
+			// Only one of these two blocks changes the ammo per call: the reserve covers the gap,
+			// or all of it goes in.
 			if (Manage.Balas_Gun >= ClipsLeft) {
 				Clips += ClipsLeft;
 				Manage.Balas_Gun -= ClipsLeft;
 			}
-			if (Manage.Balas_Gun < ClipsLeft) {
+			else if (Manage.Balas_Gun < ClipsLeft) {
 				Clips += Manage.Balas_Gun;
 				Manage.Balas_Gun -= Manage.Balas_Gun;
 			}			

@@ -362,16 +362,14 @@ public class ShotgunJS : MonoBehaviour
 			ClipsLeft = ClipsMaximos - ShotgunJS.Clips;
 			base.animation.CrossFade("Reload");
 			StartCoroutine(audioreload());
-			// These two checks run in sequence, not as if/else. After the first one subtracts, the
-			// reserve can drop below ClipsLeft and the second one then moves the rest of it too.
-			// Example: reserve 6, ClipsLeft 5 gives Clips +5, leaving 1; 1 < 5, so Clips +1 and
-			// the reserve ends at 0.
+			// Only one of these two checks moves rounds. Example: reserve 6, ClipsLeft 5 gives
+			// Clips +5, leaving 1; reserve 4, ClipsLeft 5 gives Clips +4 and a reserve of 0.
 			if (Manage.Balas_Shootgun >= ClipsLeft)
 			{
 				ShotgunJS.Clips += ClipsLeft;
 				Manage.Balas_Shootgun -= ClipsLeft;
 			}
-			if (Manage.Balas_Shootgun < ClipsLeft)
+			else if (Manage.Balas_Shootgun < ClipsLeft)
 			{
 				ShotgunJS.Clips += Manage.Balas_Shootgun;
 				Manage.Balas_Shootgun -= Manage.Balas_Shootgun;

@@ -61,6 +61,8 @@ public class GunTests
 	[Theory]
 	[InlineData(5, 200, 17, 188)]
 	[InlineData(10, 4, 14, 0)]
+	[InlineData(10, 12, 17, 5)]
+	[InlineData(0, 16, 16, 0)]
 	[InlineData(10, 0, 10, 0)]
 	public void W1_TheReloadButtonTopsUpFromTheReserve(int clip, int reserve, int clipAfter, int reserveAfter)
 	{
@@ -151,9 +153,9 @@ public class GunTests
 
 	[Theory]
 	[InlineData(3, 200, 8, 195)]
-	[InlineData(3, 6, 9, 0)]
+	[InlineData(3, 6, 8, 1)]
 	[InlineData(3, 0, 3, 0)]
-	public void W3_TheShotgunReloadsAsWritten(int clip, int reserve, int clipAfter, int reserveAfter)
+	public void W3_TheShotgunReloadsFullOrPartly(int clip, int reserve, int clipAfter, int reserveAfter)
 	{
 		var game = Armed(1, "Guns2 int 1");
 		(ShotgunJS.Clips, Manage.Balas_Shootgun) = (clip, reserve);
