@@ -24,6 +24,11 @@ public class Toxic_head : MonoBehaviour
 		Debug.Log(dmgHead);
 	}
 	
+	public virtual void ShootgunDMG (int dmgHead)
+	{
+		Damage(dmgHead);
+	}
+	
 	public virtual void Main ()
 	{
 	}

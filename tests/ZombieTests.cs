@@ -139,7 +139,9 @@ public class ZombieTests
 		WaitForAttack(game);
 		Assert.Equal(85, Manage.VidaPlayer);
 		Assert.Contains("sound: AuAttack", game.Lines);
-		Head(zombie).SendMessage("Damage", 1700);
+		Head(zombie).SendMessage("ShootgunDMG", 130);
+		Assert.Equal(1570, zombie.GetComponent<Toxic_health>().health);
+		Head(zombie).SendMessage("Damage", 1570);
 		Assert.Contains("sound: Audead", game.Said("wait 0.1"));
 		Assert.Equal(30, Manage.Oro);
 		game.Do("wait 5");
