@@ -12,11 +12,11 @@ public class Blood_GUI : MonoBehaviour {
 	{
 	}
 	public virtual  void  Start ()  {
+		gui = ((GUITexture)(((Component)this).GetComponent(typeof(GUITexture)) as GUITexture));
+		gui = GameObject.Find("GUI_Blood").guiTexture;
 		Color startColor = gui.color;
 		startColor.a = 0;
 		gui.color = startColor;
-		gui = ((GUITexture)(((Component)this).GetComponent(typeof(GUITexture)) as GUITexture));
-		gui = GameObject.Find("GUI_Blood").guiTexture;
 		defaultRect = gui.pixelInset;
 		defaultRect.x += ((Component)this).transform.position.x * Screen.width;
 		defaultRect.y += ((Component)this).transform.position.y * Screen.height;

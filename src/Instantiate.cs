@@ -9,7 +9,7 @@ public class Instantiate : MonoBehaviour
 {
 	/// <summary>
 	/// Expected range is 1 to 10; any other value spawns nothing, but the zone is still destroyed
-	/// on entry.
+	/// when the player enters.
 	/// </summary>
 	public int level;
 	/// <summary>
@@ -110,8 +110,9 @@ public class Instantiate : MonoBehaviour
 			GameObject.Instantiate(Tyrant,Instanpoint.position, Quaternion.identity);
 		}
 
-		// This runs for every collider that enters, tagged Player or not. The zone therefore fires
-		// at most once, and a non-player entering first removes it without spawning.
-		GameObject.Destroy(gameObject);
+		// Only the Player removes the zone, so it fires at most once and any other collider leaves it
+		// waiting for the player.
+		if (other.tag == "Player")
+			GameObject.Destroy(gameObject);
 	}
 }

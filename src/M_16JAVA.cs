@@ -425,8 +425,9 @@ animation["Gun_Walk"].speed = 0;
 Debug.DrawRay (Pivote.position, Pivote.forward * DistShoot, Color.yellow);
 Bullets = Manage.Balas_m16;
 
+ // The reload clip starts once per reload, on the first frame that it is not already loaded.
  if (reloadsound == true){
- if (recargando == true){
+ if (recargando == true && audio.clip != ReloadClip){
  audio.clip = ReloadClip;
  audio.Pause();
  audio.loop = false;
@@ -444,13 +445,15 @@ Bullets = Manage.Balas_m16;
 
     animation["Shoot"].wrapMode = WrapMode.Loop;
 
-     // Play sound
+     // Play sound: the looping clip starts once, when it is not already loaded.
+ if (audio.clip != ShootMachine) {
  audio.clip = ShootMachine;
  audio.Pause();
  audio.pitch = 1.2f;
  audio.loop = true;
 
  audio.Play();
+ }
         animation.Play("Shoot");
 
  float tieneAlpha = 1.2f;

@@ -587,7 +587,9 @@ public class Manage : MonoBehaviour
 
 	public virtual void Update()
 	{
-		if (Input.GetKeyDown(KeyCode.Escape))
+		// The back key opens or closes the menu, but not once the player is dead or the game has
+		// ended, when the pause icon is hidden too.
+		if (Input.GetKeyDown(KeyCode.Escape) && !dead && !EndG)
 		{
 			Menu();
 		}

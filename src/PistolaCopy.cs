@@ -238,8 +238,8 @@ public class PistolaCopy : MonoBehaviour
 			
 			StartCoroutine("audioreload");
 			
-			// With a small reserve the clip only takes what is left, e.g. reserve 8 and clip 5 end
-			// as 13 and 0.
+			// Only one of these two blocks moves rounds: the reserve covers the gap, or the clip takes
+			// what is left, e.g. reserve 8 and clip 5 end as 13 and 0.
 			if (Manage.Balas_Gun >= ClipsLeft)
 			{
 				Clips += ClipsLeft;
@@ -247,7 +247,7 @@ public class PistolaCopy : MonoBehaviour
 
 			}
 			
-			if (Manage.Balas_Gun < ClipsLeft)
+			else if (Manage.Balas_Gun < ClipsLeft)
 			{
 				Clips += Manage.Balas_Gun;
 				Manage.Balas_Gun -= Manage.Balas_Gun;

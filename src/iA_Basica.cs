@@ -39,6 +39,8 @@ public class IA_Basica : MonoBehaviour {
 		animation["Walk_1"].wrapMode = WrapMode.Loop;
 		animation["Walk_2"].wrapMode = WrapMode.Loop;
 		animation["Walk_3"].wrapMode = WrapMode.Loop;
+		animation["Walk_4"].wrapMode = WrapMode.Loop;
+		animation["Walk_5"].wrapMode = WrapMode.Loop;
 		myTransform = transform;
 		animation.CrossFade("idle_1");
 		agent = GetComponent<NavMeshAgent> ();

@@ -100,7 +100,8 @@ public class GunTests
 		Assert.Equal((32, 65), (M_16.Clips, Health));
 		game.Do("wait 0.4");
 		GameObject.Find("Zombie_N").GetComponent<Enemy_1_health>().health = 1000;
-		game.Do("drag 900 360 0 5", "wait 0.4", "press 972 244", "wait 0.5");
+		var said = game.Said("drag 900 360 0 5", "wait 0.4", "press 972 244", "wait 0.5");
+		Assert.Single(said, "sound: ShootMachine");
 		Assert.True(Game.Get<M_16>("M16_ani").Onmachine);
 		Assert.InRange(M_16.Clips, 26, 29);
 		Assert.Equal(1000 - 60 * (32 - M_16.Clips), Health);
@@ -116,7 +117,7 @@ public class GunTests
 	{
 		var game = Armed(1, "Guns int 1").Do("press 972 244", "wait 0.3");
 		M_16.Clips = 1;
-		Assert.Contains("sound: ReloadClip", game.Said("wait 0.3"));
+		Assert.Single(game.Said("wait 0.3", "wait 0.7"), "sound: ReloadClip");
 		Assert.Equal((33, 167), (M_16.Clips, Manage.Balas_m16));
 		Assert.False(Game.Get<M_16>("M16_ani").Onmachine);
 	}
@@ -186,6 +187,9 @@ public class GunTests
 		game.Do("drag 900 360 0 5", "wait 0.2");
 		Assert.Contains("50", game.Said(Fire));
 		Assert.True(game.Drew("\"Balas_Gun 15 / 183\"") && game.Drew("texture"));
+		(copy.Clips, Manage.Balas_Gun) = (5, 16);
+		game.Do("wait 1.6", Reload);
+		Assert.Equal((17, 4), (copy.Clips, Manage.Balas_Gun));
 	}
 
 	[Fact]

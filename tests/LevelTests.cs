@@ -108,6 +108,8 @@ public class LevelTests
 		Assert.True(Active("CamDead"));
 		Assert.True(game.Drew("skin Misionfail"));
 		Assert.False(Game.Get<FirstPersonControl>("Player").enabled);
+		game.Do("key escape", "key escape", "wait 0.1");
+		Assert.False(Active("Gun_A") || Game.Get<FirstPersonControl>("Player").enabled);
 		Assert.Contains("scene: Looby", game.Said("click 1000 620"));
 		Assert.Contains("FirstAid int 0", game.Saved);
 	}
@@ -172,13 +174,15 @@ public class LevelTests
 	}
 
 	[Fact]
-	public void L7_AnyOtherColliderRemovesTheZoneWithoutSpawning()
+	public void L7_AnyOtherColliderSpawnsNothingAndLeavesTheZoneForThePlayer()
 	{
 		var game = Level(1);
 		int before = Enemies();
 		game.Do("enter Spawn_1 Zombie_N");
 		Assert.Equal(before, Enemies());
-		Assert.False(Active("Spawn_1"));
+		Assert.True(Active("Spawn_1"));
+		game.Do("enter Spawn_1");
+		Assert.Equal(before + 3, Enemies());
 	}
 
 	[Fact]
@@ -222,5 +226,8 @@ public class LevelTests
 		Assert.Equal(0.7f, overlay.color.a, 3);
 		game.Do("wait 0.033");
 		Assert.Equal(0.67f, overlay.color.a, 3);
+		new GameObject("Overlay").AddComponent<Blood_GUI>();
+		Assert.DoesNotContain(game.Said("wait 0.033"), l => l.StartsWith("error"));
+		Assert.Equal(0f, overlay.color.a);
 	}
 }

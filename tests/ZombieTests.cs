@@ -28,6 +28,11 @@ public class ZombieTests
 		var game = new Game("Oro int 10").ToLevel(1);
 		GameObject zombie = GameObject.Find("Zombie_N");
 		Assert.Equal(0.7f, zombie.GetComponent<NavMeshAgent>().speed);
+		IA_Basica ai = zombie.GetComponent<IA_Basica>();
+		Array.Fill(ai.actions, "Walk_5");
+		ai.Caminando = false;
+		game.Do("wait 1.5");
+		Assert.True(zombie.animation.IsPlaying("Walk_5"));
 		WaitForAttack(game);
 		Assert.InRange(zombie.transform.position.z, 1.2f, 1.3f);
 		Assert.Equal(93, Manage.VidaPlayer);
