@@ -14,8 +14,8 @@ public class Enemy_Avanzado_head : MonoBehaviour
 	}
 	public void Damage(int dmgHead)
 	{
-		// Unlike ShootgunDMG, this leaves the shootgun flag unchanged, so the previous hit's flag
-		// picks the death reaction.
+		// Clearing the flag makes a head kill play the normal death, not the shotgun death.
+		Zombie.GetComponent<Enemy_Avanzado_health>().shootgun = false;
 		Zombie.GetComponent<Enemy_Avanzado_health>().health = Zombie.GetComponent<Enemy_Avanzado_health>().health - dmgHead;
 		StartCoroutine(Zombie.GetComponent<IA_Avanzada>().ShootHead());
 		Debug.Log(dmgHead);

@@ -132,8 +132,9 @@ public class IA_BasicaCopy : MonoBehaviour
 				{
 					// Random.Range with integers excludes the upper bound, so 0 to 3 reads only
 					// actions[0..2].
-					animation.CrossFade(actions[Random.Range(0, 3)]);
-					Debug.Log(actions[Random.Range(0, 3)]);
+					string walk = actions[Random.Range(0, 3)];
+					animation.CrossFade(walk);
+					Debug.Log(walk);
 					agent.speed = 0.5f;
 				}
 				Caminando = true;

@@ -122,6 +122,8 @@ public class IA_Media : MonoBehaviour
 				animation.CrossFade("Stan_Up_front_back");
 			}
 			yield return new WaitForSeconds(animation["Stan_Up_front_back"].length);
+			// An enemy that died while lying keeps the collapsed collider and its flags.
+			if (Muerto) yield break;
 			((CapsuleCollider)GetComponent(typeof(CapsuleCollider))).height = 1.17f;
 			Vector3 centroArriba = ((CapsuleCollider)GetComponent(typeof(CapsuleCollider))).center;
 			centroArriba.y = 0.75f;
@@ -166,7 +168,7 @@ public class IA_Media : MonoBehaviour
 	public virtual IEnumerator Dead ()
 	{
 		Muerto = true;
-		((SFX_Zombie_1)GameObject.Find("SFX_Zombie2").GetComponent(typeof(SFX_Zombie_1))).Zattack1();
+		((SFX_Zombie_1)GameObject.Find("SFX_Zombie2").GetComponent(typeof(SFX_Zombie_1))).Zdead1();
 		((CapsuleCollider)GetComponent(typeof(CapsuleCollider))).height = 0;
 		((CapsuleCollider)GetComponent(typeof(CapsuleCollider))).radius = 0;
 		animation.CrossFade("Dead_1_Falling_front");
@@ -195,8 +197,9 @@ public class IA_Media : MonoBehaviour
 				{
 					// Integer Random.Range excludes 5, so the index runs 0 to 4 across the five
 					// walk clips.
-					animation.CrossFade(actions[Random.Range(0, 5)]);
-					Debug.Log(actions[Random.Range(0, 5)]);
+					string walk = actions[Random.Range(0, 5)];
+					animation.CrossFade(walk);
+					Debug.Log(walk);
 					agent.speed = 1.2f;
 				}
 				Caminando = true;

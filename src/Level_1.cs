@@ -32,14 +32,16 @@ public class Level_1 : MonoBehaviour {
 		{
 			if (((Component)other).tag == "Player" && ((bool)GameObject.FindWithTag("Enemy")))
 			{
-				StartCoroutine(KillEnemies());
+				// Started by name, so that a new entry restarts the prompt's 3 seconds.
+				StopCoroutine("KillEnemies");
+				StartCoroutine("KillEnemies");
 			}
 		}
 	}
 	public virtual  IEnumerator  LevelComplete ()  {
-		// Missions 1 to 5 set finished before waiting, so re-entering the trigger does not repeat
-		// them. Mission 6 sets End instead.
-		if (!(bool)(finished))
+		// Missions 1 to 5 set finished and mission 6 sets End before waiting, so re-entering the
+		// trigger does not repeat them.
+		if (!(bool)(finished) && !End)
 		{
 			{
 				// Only the branch matching MisionLvl runs. Values outside 1 to 6 do nothing, and

@@ -76,6 +76,7 @@ public class M_16 : MonoBehaviour {
  Camplayer.fieldOfView = 66;
      Debug.Log ("Enabked");
      BolGun = true;
+     BolVision = false;
      PistolaVision.SetActive (false);
  }
 

@@ -288,6 +288,7 @@ public class Pistola:MonoBehaviour{
 		((Aim) Player.GetComponent(typeof(Aim))).Vision = false;
 		Camplayer.fieldOfView = 66;
 		BolGun=true;
+		BolVision = false;
 		PistolaVision.SetActive(false);
 
 	}

@@ -19,10 +19,11 @@ public class SFX_Zombie_1 : MonoBehaviour
 	
 	public virtual void  Zattack1 (){
 		// Random.Range excludes 5, so Ataqs needs at least five clips.
-		if(audio.isPlaying == false)
+		if(audio.isPlaying == false){
 		audio.clip = Ataqs[Random.Range(0,5)];
 		
 		audio.Play();
+		}
 	}
 	
 	

@@ -118,6 +118,7 @@ public class ShotgunJS : MonoBehaviour
 		((Aim)Player.GetComponent(typeof(Aim))).Vision = false;
 		Camplayer.fieldOfView = 66f;
 		BolGun = true;
+		BolVision = false;
 		PistolaVision.SetActive(false);
 	}
 
@@ -195,12 +196,10 @@ public class ShotgunJS : MonoBehaviour
 			if (Physics.Raycast(Pivote.position, Angulo_2.forward * DistShoot, out hit, DistShoot))
 			{
 				Debug.DrawRay(Pivote.position, Angulo_2.forward * DistShoot, Color.yellow);
-				// This ray spawns no blood and sends two damage messages per hit, unlike the other
-				// two rays.
 				if (hit.transform.tag == "Enemy")
 				{
 					hit.transform.SendMessage("ShootgunDMG", dmg);
-					hit.transform.SendMessage("ShootgunDMG", dmg);
+					Instantiate(Blood, hit.point, Quaternion.identity);
 				}
 				else if (hit.transform.tag != "Enemy" && hit.transform.tag != "Enemy_Head")
 				{
@@ -209,7 +208,7 @@ public class ShotgunJS : MonoBehaviour
 				if (hit.transform.tag == "Enemy_Head")
 				{
 					hit.transform.SendMessage("ShootgunDMG", dmgHead);
-					hit.transform.SendMessage("ShootgunDMG", dmg);
+					Instantiate(Blood, hit.point, Quaternion.identity);
 				}
 			}
 			if (Physics.Raycast(Pivote.position, Angulo_1.forward * DistShoot, out hit, DistShoot))

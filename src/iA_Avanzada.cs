@@ -87,8 +87,8 @@ public class IA_Avanzada : MonoBehaviour
 
     /// <summary>
     /// Knockdown: while lying, the capsule drops to 0.3 height, centred at 0.3. After the stand-up
-    /// clip it goes back to 1.17 height, centred at 0.75. The stand-up clip is skipped if the
-    /// zombie died meanwhile, but the wait still runs.
+    /// clip it goes back to 1.17 height, centred at 0.75. If the zombie died meanwhile, the
+    /// stand-up clip is skipped and, after the wait, the collapsed capsule stays.
     /// </summary>
     public virtual IEnumerator ShootGun()
     {
@@ -108,6 +108,7 @@ public class IA_Avanzada : MonoBehaviour
             yield return new WaitForSeconds(animation["Getting_Hypershot"].length);
             if (!Muerto) animation.CrossFade("Stan_Up_front_back");
             yield return new WaitForSeconds(animation["Stan_Up_front_back"].length);
+            if (Muerto) yield break;
             ((CapsuleCollider)GetComponent(typeof(CapsuleCollider))).height = 1.17f;
             Vector3 standCenter = ((CapsuleCollider)GetComponent(typeof(CapsuleCollider))).center;
             standCenter.y = 0.75f;

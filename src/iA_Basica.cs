@@ -164,8 +164,9 @@ public class IA_Basica : MonoBehaviour {
 				if(!Caminando)
 				{
 				// Random.Range(0,5) yields 0 to 4, so actions needs five entries.
-				animation.CrossFade(actions[Random.Range(0,5)]);
-					Debug.Log(actions[Random.Range(0,5)]);
+				string walk = actions[Random.Range(0,5)];
+				animation.CrossFade(walk);
+					Debug.Log(walk);
 					agent.speed = 0.7F;
 				}
 					Caminando = true;

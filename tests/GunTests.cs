@@ -147,7 +147,7 @@ public class GunTests
 		Assert.Equal((7, 900), (ShotgunJS.Clips, Health));
 		GameObject.Find("Zombie_N").transform.position = new Vector3(0, 0, 2);
 		game.Do("wait 0.3", Fire);
-		Assert.Equal((6, 500), (ShotgunJS.Clips, Health));
+		Assert.Equal((6, 600), (ShotgunJS.Clips, Health));
 		game.Do("drag 900 360 0 8", "wait 0.7", Fire);
 		Assert.Contains("130", game.Lines);
 	}

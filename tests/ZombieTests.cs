@@ -174,10 +174,11 @@ public class ZombieTests
 	public void E6_AttackSoundsPickAClipUnlessOneIsPlayingAndTheDeathSoundRestarts()
 	{
 		var game = new Game().ToLevel(1);
+		Object.Destroy(GameObject.Find("Zombie_N"));
 		SFX_Zombie_1 sfx = Game.Get<SFX_Zombie_1>("SFX_Zombie");
 		string first = game.Said(() => sfx.Zattack1()).Single();
 		Assert.Matches("^sound: Attack_[1-5]$", first);
-		Assert.Equal(first, game.Said(() => sfx.Zattack1()).Single());
+		Assert.Empty(game.Said(() => sfx.Zattack1()));
 		Assert.Equal(new[] { "sound: Clip_Dead_1", "sound: Clip_Dead_1" }, game.Said(() => { sfx.Zdead1(); sfx.Zdead1(); }));
 		game.Do("wait 1.1");
 		var picks = Enumerable.Range(0, 40).Select(_ => { game.Do("wait 1.1"); return game.Said(() => sfx.Zattack1()).Single(); }).Distinct();
