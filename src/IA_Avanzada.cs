@@ -148,7 +148,7 @@ public class IA_Avanzada : MonoBehaviour
             ((SFX_Zombie_1)GameObject.Find("SFX_Zombie3").GetComponent(typeof(SFX_Zombie_1))).Zattack1();
             atacando = true;
             Manage.VidaPlayer -= 14;
-            Manage.ha();
+            Manage.Sangrar();
             animation.CrossFade("Attack_1");
             yield return new WaitForSeconds(animation["Attack_1"].length);
             atacando = false;

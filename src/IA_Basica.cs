@@ -124,7 +124,7 @@ public class IA_Basica : MonoBehaviour {
 			((SFX_Zombie_1)GameObject.Find("SFX_Zombie").GetComponent(typeof(SFX_Zombie_1))).Zattack1();
 			atacando = true;
 			Manage.VidaPlayer -= 7;
-			Manage.ha();
+			Manage.Sangrar();
 			animation.CrossFade("Attack_1");
 			yield return new WaitForSeconds(animation["Attack_1"].length);
 			atacando = false;

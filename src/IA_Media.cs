@@ -158,7 +158,7 @@ public class IA_Media : MonoBehaviour
 			atacando = true;
 			Manage.VidaPlayer -= 9;
 			// Called after the health change, so it sees the already reduced value.
-			Manage.ha();
+			Manage.Sangrar();
 			animation.CrossFade("Attack_1");
 			yield return new WaitForSeconds(animation["Attack_1"].length);
 			atacando = false;

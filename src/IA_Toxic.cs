@@ -98,7 +98,7 @@ public class IA_Toxic : MonoBehaviour
 			atacando = true;
 			// Deals 15 per attack, more than the 9 of the other enemies.
 			Manage.VidaPlayer -= 15;
-			Manage.ha();
+			Manage.Sangrar();
 			animation.CrossFade("Toxic_Attack");
 			yield return new WaitForSeconds(animation["Toxic_Attack"].length);
 			atacando = false;

@@ -130,7 +130,7 @@ public class Manage : MonoBehaviour
 		// whatever weapon was held before.
 		if (!Onmenu)
 		{
-			((Public)GameObject.Find("Publicidad").GetComponent(typeof(Public))).hidebaner();
+			GameObject.Find("Publicidad").GetComponent<Public>().hidebaner();
 			Onmenu = true;
 			InGame = false;
 			M_16_bool = false;
@@ -140,13 +140,13 @@ public class Manage : MonoBehaviour
 			M_16OBJ.active = false;
 			ShotgunOBJ.active = false;
 			Paused = true;
-			((Behaviour)Firstaid.GetComponent<GUITexture>()).enabled = false;
-			((Behaviour)Flechita.GetComponent<GUITexture>()).enabled = false;
-			((Behaviour)GameObject.Find("AimButton").GetComponent<GUITexture>()).enabled = false;
-			((Behaviour)GameObject.Find("FireButton").GetComponent<GUITexture>()).enabled = false;
-			((Behaviour)GameObject.Find("ReloadButton").GetComponent<GUITexture>()).enabled = false;
-			((FirstPersonControl)GameObject.Find("Player").GetComponent(typeof(FirstPersonControl))).OnEndGame();
-			((Aim)GameObject.Find("Player").GetComponent(typeof(Aim))).Endgame = true;
+			Firstaid.GetComponent<GUITexture>().enabled = false;
+			Flechita.GetComponent<GUITexture>().enabled = false;
+			GameObject.Find("AimButton").GetComponent<GUITexture>().enabled = false;
+			GameObject.Find("FireButton").GetComponent<GUITexture>().enabled = false;
+			GameObject.Find("ReloadButton").GetComponent<GUITexture>().enabled = false;
+			GameObject.Find("Player").GetComponent<FirstPersonControl>().OnEndGame();
+			GameObject.Find("Player").GetComponent<Aim>().Endgame = true;
 			// Time is frozen only if it was running at normal speed, and the branch below restores
 			// it only from 0. Any other timeScale is left as it is.
 			if (Time.timeScale == 1f)
@@ -156,7 +156,7 @@ public class Manage : MonoBehaviour
 		}
 		else if (Onmenu)
 		{
-			((Public)GameObject.Find("Publicidad").GetComponent(typeof(Public))).showbaner();
+			GameObject.Find("Publicidad").GetComponent<Public>().showbaner();
 			Onmenu = false;
 			// ArmaSelect is reset to 1 here so that Armas' cycle starts again from the pistol,
 			// matching the visible weapon.
@@ -164,13 +164,13 @@ public class Manage : MonoBehaviour
 			pistol_bool = true;
 			PistolaOBJ.active = true;
 			Paused = false;
-			((Behaviour)Firstaid.GetComponent<GUITexture>()).enabled = true;
-			((Behaviour)Flechita.GetComponent<GUITexture>()).enabled = true;
-			((Behaviour)GameObject.Find("AimButton").GetComponent<GUITexture>()).enabled = true;
-			((Behaviour)GameObject.Find("FireButton").GetComponent<GUITexture>()).enabled = true;
-			((Behaviour)GameObject.Find("ReloadButton").GetComponent<GUITexture>()).enabled = true;
-			((FirstPersonControl)GameObject.Find("Player").GetComponent(typeof(FirstPersonControl))).OnGame();
-			((Aim)GameObject.Find("Player").GetComponent(typeof(Aim))).Endgame = false;
+			Firstaid.GetComponent<GUITexture>().enabled = true;
+			Flechita.GetComponent<GUITexture>().enabled = true;
+			GameObject.Find("AimButton").GetComponent<GUITexture>().enabled = true;
+			GameObject.Find("FireButton").GetComponent<GUITexture>().enabled = true;
+			GameObject.Find("ReloadButton").GetComponent<GUITexture>().enabled = true;
+			GameObject.Find("Player").GetComponent<FirstPersonControl>().OnGame();
+			GameObject.Find("Player").GetComponent<Aim>().Endgame = false;
 			InGame = true;
 			if (Time.timeScale == 0)
 			{
@@ -188,13 +188,13 @@ public class Manage : MonoBehaviour
 		PistolaOBJ.active = false;
 		M_16OBJ.active = false;
 		ShotgunOBJ.active = false;
-		((Behaviour)GameObject.Find("AimButton").GetComponent<GUITexture>()).enabled = false;
-		((Behaviour)GameObject.Find("FireButton").GetComponent<GUITexture>()).enabled = false;
-		((Behaviour)GameObject.Find("ReloadButton").GetComponent<GUITexture>()).enabled = false;
-		((FirstPersonControl)GameObject.Find("Player").GetComponent(typeof(FirstPersonControl))).OnEndGame();
-		((Aim)GameObject.Find("Player").GetComponent(typeof(Aim))).Endgame = true;
-		((Behaviour)Firstaid.GetComponent<GUITexture>()).enabled = false;
-		((Behaviour)Flechita.GetComponent<GUITexture>()).enabled = false;
+		GameObject.Find("AimButton").GetComponent<GUITexture>().enabled = false;
+		GameObject.Find("FireButton").GetComponent<GUITexture>().enabled = false;
+		GameObject.Find("ReloadButton").GetComponent<GUITexture>().enabled = false;
+		GameObject.Find("Player").GetComponent<FirstPersonControl>().OnEndGame();
+		GameObject.Find("Player").GetComponent<Aim>().Endgame = true;
+		Firstaid.GetComponent<GUITexture>().enabled = false;
+		Flechita.GetComponent<GUITexture>().enabled = false;
 		EndG = true;
 	}
 
@@ -204,21 +204,21 @@ public class Manage : MonoBehaviour
 	/// </summary>
 	public virtual void Dead()
 	{
-		((Public)GameObject.Find("Publicidad").GetComponent(typeof(Public))).hidebaner();
+		GameObject.Find("Publicidad").GetComponent<Public>().hidebaner();
 		PistolaOBJ.active = false;
 		M_16OBJ.active = false;
 		ShotgunOBJ.active = false;
-		((Component)Camdead).active = true;
-		((Component)this).audio.clip = deadsound;
-		((Component)this).audio.Play();
-		((Behaviour)GameObject.Find("AimButton").GetComponent<GUITexture>()).enabled = false;
-		((Behaviour)GameObject.Find("FireButton").GetComponent<GUITexture>()).enabled = false;
-		((Behaviour)GameObject.Find("ReloadButton").GetComponent<GUITexture>()).enabled = false;
-		((FirstPersonControl)GameObject.Find("Player").GetComponent(typeof(FirstPersonControl))).OnEndGame();
-		((Aim)GameObject.Find("Player").GetComponent(typeof(Aim))).Endgame = true;
-		((Behaviour)Firstaid.GetComponent<GUITexture>()).enabled = false;
-		((Behaviour)Flechita.GetComponent<GUITexture>()).enabled = false;
-		((Public)GameObject.Find("Publicidad").GetComponent(typeof(Public))).showinter();
+		Camdead.active = true;
+		audio.clip = deadsound;
+		audio.Play();
+		GameObject.Find("AimButton").GetComponent<GUITexture>().enabled = false;
+		GameObject.Find("FireButton").GetComponent<GUITexture>().enabled = false;
+		GameObject.Find("ReloadButton").GetComponent<GUITexture>().enabled = false;
+		GameObject.Find("Player").GetComponent<FirstPersonControl>().OnEndGame();
+		GameObject.Find("Player").GetComponent<Aim>().Endgame = true;
+		Firstaid.GetComponent<GUITexture>().enabled = false;
+		Flechita.GetComponent<GUITexture>().enabled = false;
+		GameObject.Find("Publicidad").GetComponent<Public>().showinter();
 		dead = true;
 	}
 
@@ -268,7 +268,7 @@ public class Manage : MonoBehaviour
 		if (PlayerPrefs.HasKey("Aimsens"))
 		{
 			Aimsens = PlayerPrefs.GetFloat("Aimsens");
-			((Aim)GameObject.Find("Player").GetComponent(typeof(Aim))).SpeedRot = Aimsens;
+			GameObject.Find("Player").GetComponent<Aim>().SpeedRot = Aimsens;
 		}
 		if (PlayerPrefs.HasKey("Guns"))
 		{
@@ -296,9 +296,9 @@ public class Manage : MonoBehaviour
 		{
 			B_Shotgun = false;
 		}
-		Camdead = (Camera)GameObject.Find("CamDead").GetComponent(typeof(Camera));
+		Camdead = GameObject.Find("CamDead").GetComponent<Camera>();
 		InGame = true;
-		((Component)Camdead).active = false;
+		Camdead.active = false;
 		// The weapon objects are looked up by name, replacing any Inspector assignment. Only the
 		// pistol stays active at start.
 		PistolaOBJ = GameObject.Find("Gun_A");
@@ -313,9 +313,9 @@ public class Manage : MonoBehaviour
 		Firstaid = GameObject.Find("FirstAid").guiTexture;
 		BloodGUI = GameObject.Find("Blood_Screen").guiTexture;
 		Flechita = GameObject.Find("Flecha_GUI").guiTexture;
-		Color color = BloodGUI.color;
-		color.a = 0f;
-		BloodGUI.color = color;
+		Color bloodColor = BloodGUI.color;
+		bloodColor.a = 0f;
+		BloodGUI.color = bloodColor;
 		Rect pixelInset = BloodGUI.pixelInset;
 		// This sets the offset to 0, so the blood overlay covers the full screen from the
 		// bottom-left corner.
@@ -343,32 +343,32 @@ public class Manage : MonoBehaviour
 		// Height uses Screen.width, like width, so the button stays square on any aspect ratio.
 		pixelInset.height = Screen.width * 6 / 100;
 		Firstaid.pixelInset = pixelInset;
-		Color color2 = Firstaid.color;
-		color2.a = 0.5f;
-		Firstaid.color = color2;
+		Color kitColor = Firstaid.color;
+		kitColor.a = 0.5f;
+		Firstaid.color = kitColor;
 		pixelInset = Flechita.pixelInset;
 		pixelInset.x = Screen.width * 94 / 100;
 		Flechita.pixelInset = pixelInset;
 		pixelInset = Flechita.pixelInset;
-		pixelInset.y = (float)Screen.height * 74.5f / 100f;
+		pixelInset.y = Screen.height * 74.5f / 100f;
 		Flechita.pixelInset = pixelInset;
 		pixelInset = Flechita.pixelInset;
-		pixelInset.width = (float)Screen.width * 4.5f / 100f;
+		pixelInset.width = Screen.width * 4.5f / 100f;
 		Flechita.pixelInset = pixelInset;
 		pixelInset = Flechita.pixelInset;
-		pixelInset.height = (float)Screen.width * 4.5f / 100f;
+		pixelInset.height = Screen.width * 4.5f / 100f;
 		Flechita.pixelInset = pixelInset;
-		Color color3 = Flechita.color;
-		color3.a = 0.5f;
-		Flechita.color = color3;
+		Color arrowColor = Flechita.color;
+		arrowColor.a = 0.5f;
+		Flechita.color = arrowColor;
 		// The switch arrow is shown only when the player owns a second weapon.
 		if (B_M_16 || B_Shotgun)
 		{
-			((Component)Flechita).active = true;
+			Flechita.active = true;
 		}
 		else if (!B_M_16 || !B_Shotgun)
 		{
-			((Component)Flechita).active = false;
+			Flechita.active = false;
 		}
 	}
 
@@ -376,12 +376,12 @@ public class Manage : MonoBehaviour
 	{
 		// A kit is used only when one is left and health is below 100. It adds a flat 40, and the
 		// excess is clamped in Update.
-		if (FirstAid > 0 && VidaPlayer < 100)
+		if (FirstAid > 0 && VidaPlayer < maximavida)
 		{
 			VidaPlayer += 40;
 			FirstAid--;
-			((Component)this).audio.clip = healsound;
-			((Component)this).audio.Play();
+			audio.clip = healsound;
+			audio.Play();
 		}
 	}
 
@@ -471,10 +471,10 @@ public class Manage : MonoBehaviour
 		if (dead)
 		{
 			GUI.skin = Misionfail;
-			GUI.Box(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), string.Empty);
+			GUI.Box(new Rect(0f, 0f, Screen.width, Screen.height), string.Empty);
 			// The death screen's only button saves progress and goes back to the lobby scene,
 			// named "Looby".
-			if (GUI.Button(new Rect((float)(Screen.width * 71 / 100), (float)(Screen.height * 80 / 100), (float)(Screen.width * 27 / 100), (float)(Screen.width * 9 / 100)), string.Empty))
+			if (GUI.Button(new Rect(Screen.width * 71 / 100, Screen.height * 80 / 100, Screen.width * 27 / 100, Screen.width * 9 / 100), string.Empty))
 			{
 				PlayerPrefs.SetInt("Balas_m16", Balas_m16);
 				PlayerPrefs.SetInt("Balas_Gun", Balas_Gun);
@@ -494,17 +494,17 @@ public class Manage : MonoBehaviour
 			if (Paused)
 			{
 				GUI.skin = SkinPaused;
-				GUI.Box(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), string.Empty);
-				if (GUI.Button(new Rect((float)(Screen.width * 0 / 100), (float)(Screen.height * 18 / 100), (float)(Screen.width * 27 / 100), (float)(Screen.width * 12 / 100)), string.Empty))
+				GUI.Box(new Rect(0f, 0f, Screen.width, Screen.height), string.Empty);
+				if (GUI.Button(new Rect(Screen.width * 0 / 100, Screen.height * 18 / 100, Screen.width * 27 / 100, Screen.width * 12 / 100), string.Empty))
 				{
 					Menu();
 				}
-				if (GUI.Button(new Rect((float)(Screen.width * 0 / 100), (float)(Screen.height * 40 / 100), (float)(Screen.width * 26 / 100), (float)(Screen.width * 12 / 100)), string.Empty))
+				if (GUI.Button(new Rect(Screen.width * 0 / 100, Screen.height * 40 / 100, Screen.width * 26 / 100, Screen.width * 12 / 100), string.Empty))
 				{
 					Optionsbol = true;
 					Paused = false;
 				}
-				if (GUI.Button(new Rect((float)(Screen.width * 0 / 100), (float)(Screen.height * 60 / 100), (float)(Screen.width * 25 / 100), (float)(Screen.width * 12 / 100)), string.Empty))
+				if (GUI.Button(new Rect(Screen.width * 0 / 100, Screen.height * 60 / 100, Screen.width * 25 / 100, Screen.width * 12 / 100), string.Empty))
 				{
 					PlayerPrefs.SetInt("Balas_m16", Balas_m16);
 					PlayerPrefs.SetInt("Balas_Gun", Balas_Gun);
@@ -515,15 +515,15 @@ public class Manage : MonoBehaviour
 					// Time is restored before leaving, because the menu froze it and timeScale
 					// carries over into the next scene.
 					Time.timeScale = 1f;
-					((Public)GameObject.Find("Publicidad").GetComponent(typeof(Public))).showinter();
+					GameObject.Find("Publicidad").GetComponent<Public>().showinter();
 					Application.LoadLevel("Looby");
 				}
 			}
 			if (Optionsbol)
 			{
 				GUI.skin = SkinOptions;
-				GUI.Box(new Rect(0f, 0f, (float)Screen.width, (float)Screen.height), string.Empty);
-				if (GUI.Button(new Rect((float)(Screen.width * 92 / 100), (float)(Screen.height * 1 / 100), (float)(Screen.width * 7 / 100), (float)(Screen.width * 8 / 100)), string.Empty))
+				GUI.Box(new Rect(0f, 0f, Screen.width, Screen.height), string.Empty);
+				if (GUI.Button(new Rect(Screen.width * 92 / 100, Screen.height * 1 / 100, Screen.width * 7 / 100, Screen.width * 8 / 100), string.Empty))
 				{
 					Optionsbol = false;
 					Paused = true;
@@ -533,54 +533,54 @@ public class Manage : MonoBehaviour
 					{
 						PlayerPrefs.SetFloat("Aimsens", Aimsens);
 					}
-					((Aim)GameObject.Find("Player").GetComponent(typeof(Aim))).SpeedRot = Aimsens;
+					GameObject.Find("Player").GetComponent<Aim>().SpeedRot = Aimsens;
 				}
 				// The slider runs from 0 to 60, with 30 as the default.
-				Aimsens = GUI.HorizontalSlider(new Rect((float)Screen.width * 40.5f / 100f, (float)(Screen.height * 46 / 100), (float)(Screen.width * 47 / 100), 233f), Aimsens, 0f, 60f);
+				Aimsens = GUI.HorizontalSlider(new Rect(Screen.width * 40.5f / 100f, Screen.height * 46 / 100, Screen.width * 47 / 100, 233f), Aimsens, 0f, 60f);
 			}
 		}
 		// The HUD is drawn only during live play: not dead, not ended and not in the menu.
 		if (!dead && !EndG && !Onmenu)
 		{
-			GUI.Label(new Rect((float)(Screen.width * 1 / 100), (float)(Screen.height * 1 / 100), (float)(Screen.width * 6 / 100), (float)(Screen.width * 6 / 100)), Pausa2D);
-			GUI.Label(new Rect((float)(Screen.width * 25 / 100), (float)(Screen.height * 2 / 100), (float)(Screen.width * 6 / 100), (float)(Screen.width * 6 / 100)), Gold2D);
-			GUI.Label(new Rect((float)Screen.width * 31.5f / 100f, (float)Screen.height * 3.6f / 100f, 100f, 50f), string.Empty + Oro, font_hd);
+			GUI.Label(new Rect(Screen.width * 1 / 100, Screen.height * 1 / 100, Screen.width * 6 / 100, Screen.width * 6 / 100), Pausa2D);
+			GUI.Label(new Rect(Screen.width * 25 / 100, Screen.height * 2 / 100, Screen.width * 6 / 100, Screen.width * 6 / 100), Gold2D);
+			GUI.Label(new Rect(Screen.width * 31.5f / 100f, Screen.height * 3.6f / 100f, 100f, 50f), string.Empty + Oro, font_hd);
 			// This invisible button sits exactly over the pause icon drawn above, so tapping the
 			// icon opens the menu.
-			if (GUI.Button(new Rect((float)(Screen.width * 1 / 100), (float)(Screen.height * 1 / 100), (float)(Screen.width * 6 / 100), (float)(Screen.width * 6 / 100)), string.Empty))
+			if (GUI.Button(new Rect(Screen.width * 1 / 100, Screen.height * 1 / 100, Screen.width * 6 / 100, Screen.width * 6 / 100), string.Empty))
 			{
 				Menu();
 			}
-			GUI.Label(new Rect((float)(Screen.width * 89 / 100), (float)Screen.height * 37.5f / 100f, 100f, 50f), string.Empty + FirstAid, font_hd);
+			GUI.Label(new Rect(Screen.width * 89 / 100, Screen.height * 37.5f / 100f, 100f, 50f), string.Empty + FirstAid, font_hd);
 			// The ammo text shows the loaded count before the slash and the reserve after it. Only
 			// the active weapon's set is drawn.
 			if (M_16_bool)
 			{
-				GUI.Label(new Rect((float)(Screen.width * 84 / 100), (float)(Screen.height * 4 / 100), 100f, 50f), string.Empty + clips_m16 + " / " + Balas_m16, font_hd);
-				GUI.Label(new Rect((float)(Screen.width * 78 / 100), (float)(Screen.height * 4 / 100), (float)(Screen.width * 5 / 100), (float)(Screen.width * 4 / 100)), bala_M_16);
-				GUI.Label(new Rect((float)(Screen.width * 78 / 100), (float)(Screen.height * 15 / 100), (float)(Screen.width * 18 / 100), (float)(Screen.width * 9 / 100)), GUI_M_16);
+				GUI.Label(new Rect(Screen.width * 84 / 100, Screen.height * 4 / 100, 100f, 50f), string.Empty + clips_m16 + " / " + Balas_m16, font_hd);
+				GUI.Label(new Rect(Screen.width * 78 / 100, Screen.height * 4 / 100, Screen.width * 5 / 100, Screen.width * 4 / 100), bala_M_16);
+				GUI.Label(new Rect(Screen.width * 78 / 100, Screen.height * 15 / 100, Screen.width * 18 / 100, Screen.width * 9 / 100), GUI_M_16);
 			}
 			if (pistol_bool)
 			{
-				GUI.Label(new Rect((float)(Screen.width * 84 / 100), (float)(Screen.height * 4 / 100), 100f, 50f), string.Empty + clips_pistola + " / " + Balas_Gun, font_hd);
-				GUI.Label(new Rect((float)(Screen.width * 78 / 100), (float)(Screen.height * 4 / 100), (float)(Screen.width * 5 / 100), (float)(Screen.width * 4 / 100)), bala_Pistola);
-				GUI.Label(new Rect((float)(Screen.width * 78 / 100), (float)(Screen.height * 15 / 100), (float)(Screen.width * 18 / 100), (float)(Screen.width * 9 / 100)), GUI_Pistola);
+				GUI.Label(new Rect(Screen.width * 84 / 100, Screen.height * 4 / 100, 100f, 50f), string.Empty + clips_pistola + " / " + Balas_Gun, font_hd);
+				GUI.Label(new Rect(Screen.width * 78 / 100, Screen.height * 4 / 100, Screen.width * 5 / 100, Screen.width * 4 / 100), bala_Pistola);
+				GUI.Label(new Rect(Screen.width * 78 / 100, Screen.height * 15 / 100, Screen.width * 18 / 100, Screen.width * 9 / 100), GUI_Pistola);
 			}
 			if (Shootgun_bool)
 			{
-				GUI.Label(new Rect((float)(Screen.width * 84 / 100), (float)(Screen.height * 4 / 100), 100f, 50f), string.Empty + clips_shootgun + " / " + Balas_Shootgun, font_hd);
-				GUI.Label(new Rect((float)(Screen.width * 78 / 100), (float)(Screen.height * 4 / 100), (float)(Screen.width * 5 / 100), (float)(Screen.width * 4 / 100)), bala_Shotgun);
-				GUI.Label(new Rect((float)(Screen.width * 78 / 100), (float)(Screen.height * 15 / 100), (float)(Screen.width * 18 / 100), (float)(Screen.width * 9 / 100)), GUI_Shotgun);
+				GUI.Label(new Rect(Screen.width * 84 / 100, Screen.height * 4 / 100, 100f, 50f), string.Empty + clips_shootgun + " / " + Balas_Shootgun, font_hd);
+				GUI.Label(new Rect(Screen.width * 78 / 100, Screen.height * 4 / 100, Screen.width * 5 / 100, Screen.width * 4 / 100), bala_Shotgun);
+				GUI.Label(new Rect(Screen.width * 78 / 100, Screen.height * 15 / 100, Screen.width * 18 / 100, Screen.width * 9 / 100), GUI_Shotgun);
 			}
-			GUI.Label(new Rect((float)(Screen.width * 17 / 100), (float)Screen.height * 3.6f / 100f, 100f, 50f), string.Empty + VidaPlayer, font_hd);
-			GUI.Label(new Rect((float)(Screen.width * 10 / 100), (float)(Screen.height * 1 / 100), (float)(Screen.width * 7 / 100), (float)(Screen.width * 7 / 100)), Cruzroja);
+			GUI.Label(new Rect(Screen.width * 17 / 100, Screen.height * 3.6f / 100f, 100f, 50f), string.Empty + VidaPlayer, font_hd);
+			GUI.Label(new Rect(Screen.width * 10 / 100, Screen.height * 1 / 100, Screen.width * 7 / 100, Screen.width * 7 / 100), Cruzroja);
 		}
 	}
 
 	/// <summary>
 	/// This only starts the bleed. Update raises the overlay and then fades it out.
 	/// </summary>
-	public static void ha()
+	public static void Sangrar()
 	{
 		sangrando = true;
 	}
@@ -601,7 +601,7 @@ public class Manage : MonoBehaviour
 		}
 		// Cura can push health past 100 (for example 90 + 40 = 130). This clamp pulls it back to
 		// maximavida on the next frame.
-		if (VidaPlayer > 100)
+		if (VidaPlayer > maximavida)
 		{
 			VidaPlayer = maximavida;
 		}
@@ -617,15 +617,15 @@ public class Manage : MonoBehaviour
 		Touch[] touches = Input.touches;
 		for (int i = 0; i < touches.Length; i++)
 		{
-			Touch val = touches[i];
+			Touch touch = touches[i];
 			// Only touches in their Began phase count, so holding a finger on the arrow switches
 			// weapon once, not every frame.
-			if (val.phase == TouchPhase.Began && ((GUIElement)Flechita).HitTest((Vector3)val.position))
+			if (touch.phase == TouchPhase.Began && Flechita.HitTest(touch.position))
 			{
 				Armas();
 				Debug.Log("Flechita");
 			}
-			if (val.phase == TouchPhase.Began && ((GUIElement)Firstaid).HitTest((Vector3)val.position))
+			if (touch.phase == TouchPhase.Began && Firstaid.HitTest(touch.position))
 			{
 				Cura();
 				Debug.Log("Flechita");
@@ -639,24 +639,24 @@ public class Manage : MonoBehaviour
 		}
 		if (sangrando)
 		{
-			Color color = BloodGUI.color;
-			color.a = BloodGUI.color.a + 0.1f;
-			BloodGUI.color = color;
+			Color raised = BloodGUI.color;
+			raised.a = BloodGUI.color.a + 0.1f;
+			BloodGUI.color = raised;
 		}
 		// The fade runs only while not bleeding, at 0.008 per frame. From 0.8 that takes about 100
 		// frames to reach 0, so the fade speed depends on the frame rate.
 		if (BloodGUI.color.a > 0f && !sangrando)
 		{
-			Color color2 = BloodGUI.color;
-			color2.a = BloodGUI.color.a - 0.008f;
-			BloodGUI.color = color2;
+			Color faded = BloodGUI.color;
+			faded.a = BloodGUI.color.a - 0.008f;
+			BloodGUI.color = faded;
 		}
 		// If the fade steps alpha below zero, it is reset to Color_base rather than clamped to 0.
 		if (!(BloodGUI.color.a >= 0f))
 		{
-			Color color3 = BloodGUI.color;
-			color3.a = Color_base;
-			BloodGUI.color = color3;
+			Color reset = BloodGUI.color;
+			reset.a = Color_base;
+			BloodGUI.color = reset;
 		}
 	}
 }
