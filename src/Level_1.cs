@@ -24,13 +24,13 @@ public class Level_1 : MonoBehaviour {
 	/// kill-all-zombies prompt.
 	/// </summary>
 	public virtual  void  OnTriggerEnter ( Collider  other  )  {
-		if (((Component)other).tag == "Player" && !((bool)GameObject.FindWithTag("Enemy")))
+		if (other.tag == "Player" && !GameObject.FindWithTag("Enemy"))
 		{
 			StartCoroutine(LevelComplete());
 		}
 		else
 		{
-			if (((Component)other).tag == "Player" && ((bool)GameObject.FindWithTag("Enemy")))
+			if (other.tag == "Player" && GameObject.FindWithTag("Enemy"))
 			{
 				// Started by name, so that a new entry restarts the prompt's 3 seconds.
 				StopCoroutine("KillEnemies");
@@ -41,107 +41,89 @@ public class Level_1 : MonoBehaviour {
 	public virtual  IEnumerator  LevelComplete ()  {
 		// Missions 1 to 5 set finished and mission 6 sets End before waiting, so re-entering the
 		// trigger does not repeat them.
-		if (!(bool)(finished) && !End)
+		if (!finished && !End)
 		{
+			// Only the branch matching MisionLvl runs. Values outside 1 to 6 do nothing, and
+			// finished stays false.
+			if (MisionLvl == 1)
 			{
-				// Only the branch matching MisionLvl runs. Values outside 1 to 6 do nothing, and
-				// finished stays false.
-				bool condition = (int)(MisionLvl) == 1;
-				if (condition)
-				{
-					(( (Public)((GameObject)GameObject.Find("Publicidad")).GetComponent(typeof(Public)) ) as Public).hidebaner();
-					// Setting finished also makes OnGUI draw the full-screen Complete box for the
-					// rest of the wait.
-					finished = true;
-					(( (Manage)((GameObject)GameObject.Find("Manager")).GetComponent(typeof(Manage)) ) as Manage).Savegame();
-					((Component)this).audio.clip = SoundComplete;
-					((Component)this).audio.Play();
-					// Mission n unlocks the next one by writing key "Mision(n+1)" with value n+1.
-					// For example, mission 2 writes Mision3 = 3.
-					PlayerPrefs.SetInt("Mision2", 2);
-					(( (Public)((GameObject)GameObject.Find("Publicidad")).GetComponent(typeof(Public)) ) as Public).showinter();
-					// The 7 seconds let the completion sound and interstitial play before the
-					// lobby scene loads.
-					yield return new WaitForSeconds(7);
-					Application.LoadLevel("Looby");
-				}
+				GameObject.Find("Publicidad").GetComponent<Public>().hidebaner();
+				// Setting finished also makes OnGUI draw the full-screen Complete box for the
+				// rest of the wait.
+				finished = true;
+				GameObject.Find("Manager").GetComponent<Manage>().Savegame();
+				audio.clip = SoundComplete;
+				audio.Play();
+				// Mission n unlocks the next one by writing key "Mision(n+1)" with value n+1.
+				// For example, mission 2 writes Mision3 = 3.
+				PlayerPrefs.SetInt("Mision2", 2);
+				GameObject.Find("Publicidad").GetComponent<Public>().showinter();
+				// The 7 seconds let the completion sound and interstitial play before the
+				// lobby scene loads.
+				yield return new WaitForSeconds(7);
+				Application.LoadLevel("Looby");
 			}
+			if (MisionLvl == 2)
 			{
-				bool condition = (int)(MisionLvl) == 2;
-				if (condition)
-				{
-					(( (Public)((GameObject)GameObject.Find("Publicidad")).GetComponent(typeof(Public)) ) as Public).hidebaner();
-					finished = true;
-					(( (Manage)((GameObject)GameObject.Find("Manager")).GetComponent(typeof(Manage)) ) as Manage).Savegame();
-					((Component)this).audio.clip = SoundComplete;
-					((Component)this).audio.Play();
-					PlayerPrefs.SetInt("Mision3", 3);
-					(( (Public)((GameObject)GameObject.Find("Publicidad")).GetComponent(typeof(Public)) ) as Public).showinter();
-					yield return new WaitForSeconds(7);
-					Application.LoadLevel("Looby");
-				}
+				GameObject.Find("Publicidad").GetComponent<Public>().hidebaner();
+				finished = true;
+				GameObject.Find("Manager").GetComponent<Manage>().Savegame();
+				audio.clip = SoundComplete;
+				audio.Play();
+				PlayerPrefs.SetInt("Mision3", 3);
+				GameObject.Find("Publicidad").GetComponent<Public>().showinter();
+				yield return new WaitForSeconds(7);
+				Application.LoadLevel("Looby");
 			}
+			if (MisionLvl == 3)
 			{
-				bool condition = (int)(MisionLvl) == 3;
-				if (condition)
-				{
-					(( (Public)((GameObject)GameObject.Find("Publicidad")).GetComponent(typeof(Public)) ) as Public).hidebaner();
-					finished = true;
-					(( (Manage)((GameObject)GameObject.Find("Manager")).GetComponent(typeof(Manage)) ) as Manage).Savegame();
-					((Component)this).audio.clip = SoundComplete;
-					((Component)this).audio.Play();
-					PlayerPrefs.SetInt("Mision4", 4);
-					(( (Public)((GameObject)GameObject.Find("Publicidad")).GetComponent(typeof(Public)) ) as Public).showinter();
-					yield return new WaitForSeconds(7);
-					Application.LoadLevel("Looby");
-				}
+				GameObject.Find("Publicidad").GetComponent<Public>().hidebaner();
+				finished = true;
+				GameObject.Find("Manager").GetComponent<Manage>().Savegame();
+				audio.clip = SoundComplete;
+				audio.Play();
+				PlayerPrefs.SetInt("Mision4", 4);
+				GameObject.Find("Publicidad").GetComponent<Public>().showinter();
+				yield return new WaitForSeconds(7);
+				Application.LoadLevel("Looby");
 			}
+			if (MisionLvl == 4)
 			{
-				bool condition = (int)(MisionLvl) == 4;
-				if (condition)
-				{
-					(( (Public)((GameObject)GameObject.Find("Publicidad")).GetComponent(typeof(Public)) ) as Public).hidebaner();
-					finished = true;
-					(( (Manage)((GameObject)GameObject.Find("Manager")).GetComponent(typeof(Manage)) ) as Manage).Savegame();
-					((Component)this).audio.clip = SoundComplete;
-					((Component)this).audio.Play();
-					PlayerPrefs.SetInt("Mision5", 5);
-					(( (Public)((GameObject)GameObject.Find("Publicidad")).GetComponent(typeof(Public)) ) as Public).showinter();
-					yield return new WaitForSeconds(7);
-					Application.LoadLevel("Looby");
-				}
+				GameObject.Find("Publicidad").GetComponent<Public>().hidebaner();
+				finished = true;
+				GameObject.Find("Manager").GetComponent<Manage>().Savegame();
+				audio.clip = SoundComplete;
+				audio.Play();
+				PlayerPrefs.SetInt("Mision5", 5);
+				GameObject.Find("Publicidad").GetComponent<Public>().showinter();
+				yield return new WaitForSeconds(7);
+				Application.LoadLevel("Looby");
 			}
+			if (MisionLvl == 5)
 			{
-				bool condition = (int)(MisionLvl) == 5;
-				if (condition)
-				{
-					(( (Public)((GameObject)GameObject.Find("Publicidad")).GetComponent(typeof(Public)) ) as Public).hidebaner();
-					finished = true;
-					(( (Manage)((GameObject)GameObject.Find("Manager")).GetComponent(typeof(Manage)) ) as Manage).Savegame();
-					((Component)this).audio.clip = SoundComplete;
-					((Component)this).audio.Play();
-					PlayerPrefs.SetInt("Mision6", 6);
-					(( (Public)((GameObject)GameObject.Find("Publicidad")).GetComponent(typeof(Public)) ) as Public).showinter();
-					yield return new WaitForSeconds(7);
-					Application.LoadLevel("Looby");
-				}
+				GameObject.Find("Publicidad").GetComponent<Public>().hidebaner();
+				finished = true;
+				GameObject.Find("Manager").GetComponent<Manage>().Savegame();
+				audio.clip = SoundComplete;
+				audio.Play();
+				PlayerPrefs.SetInt("Mision6", 6);
+				GameObject.Find("Publicidad").GetComponent<Public>().showinter();
+				yield return new WaitForSeconds(7);
+				Application.LoadLevel("Looby");
 			}
+			if (MisionLvl == 6)
 			{
-				bool condition = (int)(MisionLvl) == 6;
-				if (condition)
-				{
-					(( (Public)((GameObject)GameObject.Find("Publicidad")).GetComponent(typeof(Public)) ) as Public).hidebaner();
-					End = true;
-					(( (Manage)((GameObject)GameObject.Find("Manager")).GetComponent(typeof(Manage)) ) as Manage).Savegame();
-					(( (Manage)((GameObject)GameObject.Find("Manager")).GetComponent(typeof(Manage)) ) as Manage).Endgame();
-					((Component)this).audio.clip = Ednsound;
-					((Component)this).audio.Play();
-					// The final mission waits 30 seconds for the ending sound, then opens the page
-					// and returns to the lobby.
-					yield return new WaitForSeconds(30);
-					Application.OpenURL("https://www.facebook.com/Gartebexgames");
-					Application.LoadLevel("Looby");
-				}
+				GameObject.Find("Publicidad").GetComponent<Public>().hidebaner();
+				End = true;
+				GameObject.Find("Manager").GetComponent<Manage>().Savegame();
+				GameObject.Find("Manager").GetComponent<Manage>().Endgame();
+				audio.clip = Ednsound;
+				audio.Play();
+				// The final mission waits 30 seconds for the ending sound, then opens the page
+				// and returns to the lobby.
+				yield return new WaitForSeconds(30);
+				Application.OpenURL("https://www.facebook.com/Gartebexgames");
+				Application.LoadLevel("Looby");
 			}
 		}
 	}
