@@ -20,13 +20,13 @@ public class Aim : MonoBehaviour {
 	}
 	public virtual  void  Start ()  {
 		GunVision = true;
-		Mytransform = ((Transform)(((Component)this).GetComponent(typeof(Transform)) as Transform));
-		EndPhaseR = ((GUITexture)(((Component)this).GetComponent(typeof(GUITexture)) as GUITexture));
+		Mytransform = GetComponent<Transform>();
+		EndPhaseR = GetComponent<GUITexture>();
 		// Only touches inside the GUITexture of the object named EndPhaseRigth steer the view.
 		EndPhaseR = GameObject.Find("EndPhaseRigth").guiTexture;
 	}
 	public virtual  void  Update ()  {
-		if (!(bool)(Endgame))
+		if (!Endgame)
 		{
 			// Vision mode turns at 65% of SpeedRot. The default of 60 gives 39.
 			SpeedVision = SpeedRot * 65 / 100;
@@ -35,7 +35,7 @@ public class Aim : MonoBehaviour {
 				Touch[] touches = Input.touches;
 				for (; i < touches.Length ; i++)
 				{
-					Touch touch = (Touch)(touches[i]);
+					Touch touch = touches[i];
 					if (touch.phase == TouchPhase.Began && EndPhaseR.HitTest(touch.position))
 					{
 						startPos = touch.deltaPosition;

@@ -12,14 +12,14 @@ public class Blood_GUI : MonoBehaviour {
 	{
 	}
 	public virtual  void  Start ()  {
-		gui = ((GUITexture)(((Component)this).GetComponent(typeof(GUITexture)) as GUITexture));
+		gui = GetComponent<GUITexture>();
 		gui = GameObject.Find("GUI_Blood").guiTexture;
 		Color startColor = gui.color;
 		startColor.a = 0;
 		gui.color = startColor;
 		defaultRect = gui.pixelInset;
-		defaultRect.x += ((Component)this).transform.position.x * Screen.width;
-		defaultRect.y += ((Component)this).transform.position.y * Screen.height;
+		defaultRect.x += transform.position.x * Screen.width;
+		defaultRect.y += transform.position.y * Screen.height;
 		// The overlay is 120% of the screen size. For example, 800 px gives 960.
 		int insetWidth = Screen.width + Screen.width * 20 / 100;
 		Rect widthInset = gui.pixelInset;

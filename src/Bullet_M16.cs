@@ -9,13 +9,13 @@ public class Bullet_M16 : MonoBehaviour {
 	}
 	public virtual  void  Update ()  {
 		// Scheduling only when none is pending keeps one timer, so the bullet lasts 0.5 seconds.
-		if (!(bool)(IsInvoking("AutoDestruct")))
+		if (!IsInvoking("AutoDestruct"))
 		{
 			Invoke("AutoDestruct", 0.5f);
 		}
 	}
 	public virtual  void  AutoDestruct ()  {
-		Object.Destroy(((Component)(this)).gameObject);
+		Object.Destroy(gameObject);
 	}
 	public virtual  void  Main ()  {
 	}

@@ -98,21 +98,21 @@ public class IA_Avanzada : MonoBehaviour
             Caminando = true;
             Getshoot = true;
             acostado = true;
-            ((SFX_Zombie_1)GameObject.Find("SFX_Zombie3").GetComponent(typeof(SFX_Zombie_1))).Zdead1();
+            GameObject.Find("SFX_Zombie3").GetComponent<SFX_Zombie_1>().Zdead1();
             animation.CrossFade("Getting_Hypershot");
-            ((CapsuleCollider)GetComponent(typeof(CapsuleCollider))).height = 0.3f;
-            Vector3 center = ((CapsuleCollider)GetComponent(typeof(CapsuleCollider))).center;
+            GetComponent<CapsuleCollider>().height = 0.3f;
+            Vector3 center = GetComponent<CapsuleCollider>().center;
             center.y = 0.3f;
-            ((CapsuleCollider)GetComponent(typeof(CapsuleCollider))).center = center;
+            GetComponent<CapsuleCollider>().center = center;
             agent.speed = 0;
             yield return new WaitForSeconds(animation["Getting_Hypershot"].length);
             if (!Muerto) animation.CrossFade("Stan_Up_front_back");
             yield return new WaitForSeconds(animation["Stan_Up_front_back"].length);
             if (Muerto) yield break;
-            ((CapsuleCollider)GetComponent(typeof(CapsuleCollider))).height = 1.17f;
-            Vector3 standCenter = ((CapsuleCollider)GetComponent(typeof(CapsuleCollider))).center;
+            GetComponent<CapsuleCollider>().height = 1.17f;
+            Vector3 standCenter = GetComponent<CapsuleCollider>().center;
             standCenter.y = 0.75f;
-            ((CapsuleCollider)GetComponent(typeof(CapsuleCollider))).center = standCenter;
+            GetComponent<CapsuleCollider>().center = standCenter;
             acostado = false;
             Getshoot = false;
             Caminando = false;
@@ -129,8 +129,8 @@ public class IA_Avanzada : MonoBehaviour
         if (!Muerto)
         {
             Muerto = true;
-            ((CapsuleCollider)GetComponent(typeof(CapsuleCollider))).height = 0;
-            ((CapsuleCollider)GetComponent(typeof(CapsuleCollider))).radius = 0;
+            GetComponent<CapsuleCollider>().height = 0;
+            GetComponent<CapsuleCollider>().radius = 0;
             agent.speed = 0;
             yield return new WaitForSeconds(5.0f);
             Destroy(gameObject);
@@ -145,7 +145,7 @@ public class IA_Avanzada : MonoBehaviour
     {
         if (!atacando)
         {
-            ((SFX_Zombie_1)GameObject.Find("SFX_Zombie3").GetComponent(typeof(SFX_Zombie_1))).Zattack1();
+            GameObject.Find("SFX_Zombie3").GetComponent<SFX_Zombie_1>().Zattack1();
             atacando = true;
             Manage.VidaPlayer -= 14;
             Manage.Sangrar();
@@ -161,9 +161,9 @@ public class IA_Avanzada : MonoBehaviour
     public virtual IEnumerator Dead()
     {
         Muerto = true;
-        ((CapsuleCollider)GetComponent(typeof(CapsuleCollider))).height = 0;
-        ((CapsuleCollider)GetComponent(typeof(CapsuleCollider))).radius = 0;
-        ((SFX_Zombie_1)GameObject.Find("SFX_Zombie3").GetComponent(typeof(SFX_Zombie_1))).Zdead1();
+        GetComponent<CapsuleCollider>().height = 0;
+        GetComponent<CapsuleCollider>().radius = 0;
+        GameObject.Find("SFX_Zombie3").GetComponent<SFX_Zombie_1>().Zdead1();
         animation.CrossFade("Dead_1_Falling_front");
         agent.speed = 0;
         yield return new WaitForSeconds(5.0f);

@@ -88,7 +88,7 @@ public class IA_Basica : MonoBehaviour {
 		if(!Muerto){
 			Caminando = true;
 			Getshoot = true;
-			((SFX_Zombie_1)GameObject.Find("SFX_Zombie").GetComponent(typeof(SFX_Zombie_1))).Zdead1();
+			GameObject.Find("SFX_Zombie").GetComponent<SFX_Zombie_1>().Zdead1();
 			animation.CrossFade("Getting_Hypershot");
 			agent.speed = 0;
 			yield return new WaitForSeconds(animation["Getting_Hypershot"].length);
@@ -106,8 +106,8 @@ public class IA_Basica : MonoBehaviour {
 	{
 		if(!Muerto){
 			Muerto = true;
-			((CapsuleCollider)GetComponent(typeof(CapsuleCollider))).height = 0;
-			((CapsuleCollider)GetComponent(typeof(CapsuleCollider))).radius = 0;
+			GetComponent<CapsuleCollider>().height = 0;
+			GetComponent<CapsuleCollider>().radius = 0;
 			agent.speed = 0;
 			yield return new WaitForSeconds(5.0f);
 			Destroy(gameObject);
@@ -121,7 +121,7 @@ public class IA_Basica : MonoBehaviour {
 	public virtual IEnumerator Ataque()
 	{
 		if(!atacando){
-			((SFX_Zombie_1)GameObject.Find("SFX_Zombie").GetComponent(typeof(SFX_Zombie_1))).Zattack1();
+			GameObject.Find("SFX_Zombie").GetComponent<SFX_Zombie_1>().Zattack1();
 			atacando = true;
 			Manage.VidaPlayer -= 7;
 			Manage.Sangrar();
@@ -136,9 +136,9 @@ public class IA_Basica : MonoBehaviour {
 	public virtual IEnumerator Dead()
 	{
 		Muerto = true;
-		((SFX_Zombie_1)GameObject.Find("SFX_Zombie").GetComponent(typeof(SFX_Zombie_1))).Zdead1();
-		((CapsuleCollider)GetComponent(typeof(CapsuleCollider))).height = 0;
-		((CapsuleCollider)GetComponent(typeof(CapsuleCollider))).radius = 0;
+		GameObject.Find("SFX_Zombie").GetComponent<SFX_Zombie_1>().Zdead1();
+		GetComponent<CapsuleCollider>().height = 0;
+		GetComponent<CapsuleCollider>().radius = 0;
 		animation.CrossFade("Dead_1_Falling_front");
 		agent.speed = 0;
 		yield return new WaitForSeconds(5.0f);

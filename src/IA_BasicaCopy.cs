@@ -89,7 +89,7 @@ public class IA_BasicaCopy : MonoBehaviour
 		// health once per attack clip length.
 		if (!atacando)
 		{
-			((SFX_Zombie_1)GameObject.Find("SFX_Zombie").GetComponent(typeof(SFX_Zombie_1))).Zattack1();
+			GameObject.Find("SFX_Zombie").GetComponent<SFX_Zombie_1>().Zattack1();
 			atacando = true;
 			Manage.VidaPlayer -= 9;
 			animation.CrossFade("Attack_1");
@@ -101,7 +101,7 @@ public class IA_BasicaCopy : MonoBehaviour
 	public virtual IEnumerator Dead ()
 	{
 		Muerto = true;
-		((SFX_Zombie_1)GameObject.Find("SFX_Zombie").GetComponent(typeof(SFX_Zombie_1))).Zattack1();
+		GameObject.Find("SFX_Zombie").GetComponent<SFX_Zombie_1>().Zattack1();
 		animation.CrossFade("Dead_1_Falling_front");
 		agent.speed = 0;
 		yield return new WaitForSeconds(5f);

@@ -107,12 +107,12 @@ public class IA_Media : MonoBehaviour
 			Caminando = true;
 			Getshoot = true;
 			acostado = true;
-			((SFX_Zombie_1)GameObject.Find("SFX_Zombie2").GetComponent(typeof(SFX_Zombie_1))).Zdead1();
+			GameObject.Find("SFX_Zombie2").GetComponent<SFX_Zombie_1>().Zdead1();
 			animation.CrossFade("Getting_Hypershot");
-			((CapsuleCollider)GetComponent(typeof(CapsuleCollider))).height = 0.3f;
-			Vector3 centroAbajo = ((CapsuleCollider)GetComponent(typeof(CapsuleCollider))).center;
+			GetComponent<CapsuleCollider>().height = 0.3f;
+			Vector3 centroAbajo = GetComponent<CapsuleCollider>().center;
 			centroAbajo.y = 0.3f;
-			((CapsuleCollider)GetComponent(typeof(CapsuleCollider))).center = centroAbajo;
+			GetComponent<CapsuleCollider>().center = centroAbajo;
 			agent.speed = 0;
 			yield return new WaitForSeconds(animation["Getting_Hypershot"].length);
 			// The stand-up clip is skipped if the enemy died while knocked down, though the wait
@@ -124,10 +124,10 @@ public class IA_Media : MonoBehaviour
 			yield return new WaitForSeconds(animation["Stan_Up_front_back"].length);
 			// An enemy that died while lying keeps the collapsed collider and its flags.
 			if (Muerto) yield break;
-			((CapsuleCollider)GetComponent(typeof(CapsuleCollider))).height = 1.17f;
-			Vector3 centroArriba = ((CapsuleCollider)GetComponent(typeof(CapsuleCollider))).center;
+			GetComponent<CapsuleCollider>().height = 1.17f;
+			Vector3 centroArriba = GetComponent<CapsuleCollider>().center;
 			centroArriba.y = 0.75f;
-			((CapsuleCollider)GetComponent(typeof(CapsuleCollider))).center = centroArriba;
+			GetComponent<CapsuleCollider>().center = centroArriba;
 			// Getshoot stays true for the whole knockdown and stand-up, so Update neither chases
 			// nor attacks meanwhile.
 			acostado = false;
@@ -142,8 +142,8 @@ public class IA_Media : MonoBehaviour
 		{
 			// The guard and this flag make a second kill call do nothing.
 			Muerto = true;
-			((CapsuleCollider)GetComponent(typeof(CapsuleCollider))).height = 0;
-			((CapsuleCollider)GetComponent(typeof(CapsuleCollider))).radius = 0;
+			GetComponent<CapsuleCollider>().height = 0;
+			GetComponent<CapsuleCollider>().radius = 0;
 			agent.speed = 0;
 			yield return new WaitForSeconds(5f);
 			Object.Destroy(gameObject);
@@ -154,7 +154,7 @@ public class IA_Media : MonoBehaviour
 	{
 		if (!atacando)
 		{
-			((SFX_Zombie_1)GameObject.Find("SFX_Zombie2").GetComponent(typeof(SFX_Zombie_1))).Zattack1();
+			GameObject.Find("SFX_Zombie2").GetComponent<SFX_Zombie_1>().Zattack1();
 			atacando = true;
 			Manage.VidaPlayer -= 9;
 			// Called after the health change, so it sees the already reduced value.
@@ -168,9 +168,9 @@ public class IA_Media : MonoBehaviour
 	public virtual IEnumerator Dead ()
 	{
 		Muerto = true;
-		((SFX_Zombie_1)GameObject.Find("SFX_Zombie2").GetComponent(typeof(SFX_Zombie_1))).Zdead1();
-		((CapsuleCollider)GetComponent(typeof(CapsuleCollider))).height = 0;
-		((CapsuleCollider)GetComponent(typeof(CapsuleCollider))).radius = 0;
+		GameObject.Find("SFX_Zombie2").GetComponent<SFX_Zombie_1>().Zdead1();
+		GetComponent<CapsuleCollider>().height = 0;
+		GetComponent<CapsuleCollider>().radius = 0;
 		animation.CrossFade("Dead_1_Falling_front");
 		agent.speed = 0;
 		yield return new WaitForSeconds(5f);

@@ -107,8 +107,8 @@ public class IA_Toxic : MonoBehaviour
 	
 	public virtual IEnumerator Dead ()
 	{
-		((CapsuleCollider)GetComponent(typeof(CapsuleCollider))).height = 0;
-		((CapsuleCollider)GetComponent(typeof(CapsuleCollider))).radius = 0;
+		GetComponent<CapsuleCollider>().height = 0;
+		GetComponent<CapsuleCollider>().radius = 0;
 		Muerto = true;
 		audio.clip = Audead;
 		audio.Play();
@@ -120,7 +120,6 @@ public class IA_Toxic : MonoBehaviour
 	
 	public virtual void Update ()
 	{
-		bool si = true;
 		if (!Descanzo)
 		{
 			StartCoroutine_Auto(FaseUno());
@@ -140,7 +139,7 @@ public class IA_Toxic : MonoBehaviour
 			}
 			// Walk and run are re-applied every frame, since CrossFade to the clip already playing
 			// has no visible effect.
-			if (fase1 == si && !Getshoot)
+			if (fase1 && !Getshoot)
 			{
 				if (distancia > 1.5f && !Muerto)
 				{
@@ -151,7 +150,7 @@ public class IA_Toxic : MonoBehaviour
 			}
 			else
 			{
-				if (fase2 == si && !Getshoot && distancia > 1.5f && !Muerto)
+				if (fase2 && !Getshoot && distancia > 1.5f && !Muerto)
 				{
 					animation.CrossFade("Toxic_Run");
 					agent.speed = 3.4f;

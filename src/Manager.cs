@@ -196,7 +196,7 @@ public class Manager : MonoBehaviour {
 	// Needs a scene object named "Publicidad" with a Public component. GameObject.Find returns
 	// null otherwise, and this call throws.
 	if(GUI.Button(new Rect(Screen.width*68/100,(Screen.height*85.5f)/100,Screen.width*32/100,Screen.height*12/100),"")){
-		((Public)GameObject.Find("Publicidad").GetComponent(typeof(Public))).showbaner();
+		GameObject.Find("Publicidad").GetComponent<Public>().showbaner();
 		StartOn = true;
 		Publicity = false;
 		}
@@ -431,7 +431,7 @@ public class Manager : MonoBehaviour {
 		GUI.Box(new Rect(0, 0, Screen.width, Screen.height),"");
 		//-----Los Butones
 		if(GUI.Button(new Rect((Screen.width*31)/100,(Screen.height*52)/100,(Screen.width*18)/100,(Screen.height*11)/100),"")){
-			((Public)GameObject.Find("Publicidad").GetComponent(typeof(Public))).showinter();
+			GameObject.Find("Publicidad").GetComponent<Public>().showinter();
 			Application.Quit();
 			}
 		// The "no" button only clears ExitOn, so the panel that was open stays as it was.
@@ -449,7 +449,7 @@ public class Manager : MonoBehaviour {
 	
 	if(GameObject.FindWithTag("Player") && starrutine == true)
 	if(GUI.Button(new Rect((Screen.width*41.5f)/100,(Screen.height*60)/100,(Screen.width*19)/100,(Screen.height*10)/100),conti)){
-		((Public)GameObject.Find("Publicidad").GetComponent(typeof(Public))).showbaner();
+		GameObject.Find("Publicidad").GetComponent<Public>().showbaner();
 		// Destroying the manager stops the menu from drawing over the loaded level.
 		Destroy(this.gameObject);//Destruyo manager
 	

@@ -100,8 +100,8 @@ public class Pistola:MonoBehaviour{
 
 		if (BolGun) {
 
-			((Aim) Player.GetComponent(typeof(Aim))).Vision = true;
-			((Aim) Player.GetComponent(typeof(Aim))).GunVision = false;
+			Player.GetComponent<Aim>().Vision = true;
+			Player.GetComponent<Aim>().GunVision = false;
 			Debug.Log("VisionPistola"); 
 			BolVision= true;
 			BolGun=false;
@@ -111,8 +111,8 @@ public class Pistola:MonoBehaviour{
 
 		}  else if (BolVision){
 
-		((Aim) Player.GetComponent(typeof(Aim))).GunVision = true;
-		((Aim) Player.GetComponent(typeof(Aim))).Vision = false;
+		Player.GetComponent<Aim>().GunVision = true;
+		Player.GetComponent<Aim>().Vision = false;
 		Debug.Log("Vision"); 
 		BolGun=true;
 		BolVision = false; 		
@@ -284,8 +284,8 @@ public class Pistola:MonoBehaviour{
 		// The root object is taken as the player, so this script must sit under the hierarchy that
 		// carries the Aim component.
 		Player = transform.root.gameObject;
-		((Aim) Player.GetComponent(typeof(Aim))).GunVision = true;
-		((Aim) Player.GetComponent(typeof(Aim))).Vision = false;
+		Player.GetComponent<Aim>().GunVision = true;
+		Player.GetComponent<Aim>().Vision = false;
 		Camplayer.fieldOfView = 66;
 		BolGun=true;
 		BolVision = false;
@@ -311,14 +311,14 @@ public class Pistola:MonoBehaviour{
 	
 		// These GetComponent results are all overwritten by the Find lookups below, which need
 		// objects with exactly these names in the scene.
-		Fire =(GUITexture) GetComponent(typeof(GUITexture));
-		Endphase = (GUITexture) GetComponent(typeof(GUITexture));
-		EndPhaseR = (GUITexture) GetComponent(typeof(GUITexture));
+		Fire =GetComponent<GUITexture>();
+		Endphase = GetComponent<GUITexture>();
+		EndPhaseR = GetComponent<GUITexture>();
 		Joy =  GameObject.Find("LeftTouchPad").guiTexture;
 		Fire =  GameObject.Find("FireButton").guiTexture;
-		AimButton = (GUITexture) GetComponent(typeof(GUITexture));
+		AimButton = GetComponent<GUITexture>();
 		AimButton = GameObject.Find("AimButton").guiTexture;
-		ReloadButt =(GUITexture) GetComponent(typeof(GUITexture));
+		ReloadButt =GetComponent<GUITexture>();
 		ReloadButt = GameObject.Find("ReloadButton").guiTexture;
 		Endphase =  GameObject.Find("EndPhaseleft").guiTexture;
 		EndPhaseR =  GameObject.Find("EndPhaseRigth").guiTexture;

@@ -114,8 +114,8 @@ public class ShotgunJS : MonoBehaviour
 		recargando = false;
 		Player = transform.root.gameObject;
 
-		((Aim)Player.GetComponent(typeof(Aim))).GunVision = true;
-		((Aim)Player.GetComponent(typeof(Aim))).Vision = false;
+		Player.GetComponent<Aim>().GunVision = true;
+		Player.GetComponent<Aim>().Vision = false;
 		Camplayer.fieldOfView = 66f;
 		BolGun = true;
 		BolVision = false;
@@ -133,8 +133,8 @@ public class ShotgunJS : MonoBehaviour
 	{
 		if (BolGun)
 		{
-			((Aim)Player.GetComponent(typeof(Aim))).Vision = true;
-			((Aim)Player.GetComponent(typeof(Aim))).GunVision = false;
+			Player.GetComponent<Aim>().Vision = true;
+			Player.GetComponent<Aim>().GunVision = false;
 			Debug.Log("VisionPistola");
 			BolVision = true;
 			BolGun = false;
@@ -144,8 +144,8 @@ public class ShotgunJS : MonoBehaviour
 		}
 		else if (BolVision)
 		{
-			((Aim)Player.GetComponent(typeof(Aim))).GunVision = true;
-			((Aim)Player.GetComponent(typeof(Aim))).Vision = false;
+			Player.GetComponent<Aim>().GunVision = true;
+			Player.GetComponent<Aim>().Vision = false;
 			Debug.Log("Vision");
 			BolGun = true;
 			BolVision = false;
@@ -248,7 +248,7 @@ public class ShotgunJS : MonoBehaviour
 	/// </summary>
 	public void LateUpdate()
 	{
-		if (BolGun && (bool)muzzleFlash)
+		if (BolGun && muzzleFlash)
 		{
 			if (m_LastFrameShot == Time.frameCount)
 			{
@@ -260,7 +260,7 @@ public class ShotgunJS : MonoBehaviour
 				muzzleFlash.enabled = false;
 			}
 		}
-		if (BolVision && (bool)muzzleFlashV)
+		if (BolVision && muzzleFlashV)
 		{
 			if (m_LastFrameShot == Time.frameCount)
 			{
@@ -411,16 +411,16 @@ public class ShotgunJS : MonoBehaviour
 		base.animation["Shootgun_Shoot"].speed = 1.8f;
 		// Each of these GetComponent results is replaced a few lines below by a GameObject.Find
 		// lookup. The named button objects must exist in the scene.
-		Fire = (GUITexture)GetComponent(typeof(GUITexture));
-		Endphase = (GUITexture)GetComponent(typeof(GUITexture));
-		EndPhaseR = (GUITexture)GetComponent(typeof(GUITexture));
+		Fire = GetComponent<GUITexture>();
+		Endphase = GetComponent<GUITexture>();
+		EndPhaseR = GetComponent<GUITexture>();
 		Joy = GameObject.Find("LeftTouchPad").guiTexture;
 		Fire = GameObject.Find("FireButton").guiTexture;
-		ReloadButt = (GUITexture)GetComponent(typeof(GUITexture));
+		ReloadButt = GetComponent<GUITexture>();
 		ReloadButt = GameObject.Find("ReloadButton").guiTexture;
 		Endphase = GameObject.Find("EndPhaseleft").guiTexture;
 		EndPhaseR = GameObject.Find("EndPhaseRigth").guiTexture;
-		AimButton = (GUITexture)GetComponent(typeof(GUITexture));
+		AimButton = GetComponent<GUITexture>();
 		AimButton = GameObject.Find("AimButton").guiTexture;
 
 		// EndPhaseleft and EndPhaseRigth split the screen into left and right halves. A touch

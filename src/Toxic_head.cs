@@ -20,7 +20,7 @@ public class Toxic_head : MonoBehaviour
 	
 	public virtual void Damage (int dmgHead)
 	{
-		((Toxic_health)Zombie.GetComponent(typeof(Toxic_health))).health = ((Toxic_health)Zombie.GetComponent(typeof(Toxic_health))).health - dmgHead;
+		Zombie.GetComponent<Toxic_health>().health = Zombie.GetComponent<Toxic_health>().health - dmgHead;
 		Debug.Log(dmgHead);
 	}
 	

@@ -13,28 +13,28 @@ public class Toxic_health : MonoBehaviour {
 	}
 	public virtual void Damage( int dmg )
 	{
-		StartCoroutine((( (IA_Toxic)((Component)(this)).GetComponent(typeof(IA_Toxic)) ) as IA_Toxic).ShootOne());
-		health = (int)(health - dmg);
+		StartCoroutine(GetComponent<IA_Toxic>().ShootOne());
+		health = health - dmg;
 		Debug.Log(health);
 	}
 	public virtual void ShootgunDMG( int dmg )
 	{
-		StartCoroutine((( (IA_Toxic)((Component)(this)).GetComponent(typeof(IA_Toxic)) ) as IA_Toxic).ShootOne());
-		health = (int)(health - dmg);
+		StartCoroutine(GetComponent<IA_Toxic>().ShootOne());
+		health = health - dmg;
 		Debug.Log(health);
 	}
 	public virtual void Dead1()
 	{
-		StartCoroutine((( (IA_Toxic)((Component)(this)).GetComponent(typeof(IA_Toxic)) ) as IA_Toxic).Dead());
-		Manage.Oro = (int)(Manage.Oro + 30);
+		StartCoroutine(GetComponent<IA_Toxic>().Dead());
+		Manage.Oro = Manage.Oro + 30;
 	}
 	public virtual void Update()
 	{
-		if ((int)(health) <= 0)
+		if (health <= 0)
 		{
 			// Muerto latches on the first frame at or below zero, so Dead1 and its 30 gold run
 			// only once, even as later hits push health further negative.
-			if (!(bool)(Muerto))
+			if (!Muerto)
 			{
 				Dead1();
 			}
