@@ -165,11 +165,10 @@ public class Pistola:MonoBehaviour{
 		animation["Shoot"].wrapMode = WrapMode.Once;
 		audio.Play ();
 		animation.Play("Shoot");
-		Color c = Fire.color;
+		Color fireColor = Fire.color;
 		// Alpha above 1 marks the Fire button as pressed; StopFire puts it back to 0.3.
-		float alpha = 1.2f;
-		c.a = alpha;
-		Fire.color = c;
+		fireColor.a = 1.2f;
+		Fire.color = fireColor;
 	}
 
 	// Particulas codigo especiales shader multiply
@@ -270,10 +269,9 @@ public class Pistola:MonoBehaviour{
 		// and clearing disparando.
 		yield return new WaitForSeconds (animation["Shoot"].length);	
 		animation["Shoot"].wrapMode = WrapMode.Once;
-		float alpha = 0.3f;
-		Color c = Fire.color;
-		c.a = alpha;
-		Fire.color = c;
+		Color fireColor = Fire.color;
+		fireColor.a = 0.3f;
+		Fire.color = fireColor;
 		disparando = false; 
 	}
 
@@ -328,17 +326,13 @@ public class Pistola:MonoBehaviour{
 		Rect endInset = Endphase.pixelInset;
 
 		// Left half of the screen takes the end-of-touch events that stop the walk animation.
-		int Constant_x = Screen.width - Screen.width;
-		endInset.x = Constant_x;	
+		endInset.x = Screen.width - Screen.width;
 
-		int Constant_y = Screen.height * 0 / 100;
-		endInset.y = Constant_y;	
+		endInset.y = Screen.height * 0 / 100;
 
-		int update_width = Screen.width/2;
-		endInset.width = update_width;
+		endInset.width = Screen.width/2;
 
-		int update_height = Screen.height;
-		endInset.height = update_height;
+		endInset.height = Screen.height;
 
 		Endphase.pixelInset = endInset;
 
@@ -348,17 +342,13 @@ public class Pistola:MonoBehaviour{
 		Rect endInsetR = EndPhaseR.pixelInset;
 
 		// Right half of the screen takes the end-of-touch events that stop firing.
-		int Right_x = Screen.width/2;
-		endInsetR.x = Right_x;	
+		endInsetR.x = Screen.width/2;
 
-		int Right_y = Screen.height * 0 / 100;
-		endInsetR.y = Right_y;	
+		endInsetR.y = Screen.height * 0 / 100;
 
-		int Right_width = Screen.width/2;
-		endInsetR.width = Right_width;
+		endInsetR.width = Screen.width/2;
 
-		int Right_height = Screen.height;
-		endInsetR.height = Right_height;
+		endInsetR.height = Screen.height;
 
 		EndPhaseR.pixelInset = endInsetR;
 
@@ -369,17 +359,13 @@ public class Pistola:MonoBehaviour{
 
 		// Integer percentages of the screen size; on a 1280x720 screen the Fire button lands at x
 		// 908, y 180, 128 pixels square. Height uses the width so the button stays square.
-		int update_x = Screen.width * 71 / 100;
-		fireInset.x = update_x;	
+		fireInset.x = Screen.width * 71 / 100;
 
-		int update_y = Screen.height * 25 / 100;
-		fireInset.y = update_y;	
+		fireInset.y = Screen.height * 25 / 100;
 
-		int update_widthfire = Screen.width * 10 / 100;
-		fireInset.width = update_widthfire;
+		fireInset.width = Screen.width * 10 / 100;
 
-		int update_heightfire = Screen.width * 10 / 100;
-		fireInset.height = update_heightfire;
+		fireInset.height = Screen.width * 10 / 100;
 
 		Fire.pixelInset = fireInset;
 
@@ -387,48 +373,38 @@ public class Pistola:MonoBehaviour{
 
 		Rect reloadInset = ReloadButt.pixelInset;
 
-		int update_Reload_x = Screen.width * 90 / 100;
-		reloadInset.x = update_Reload_x;	
+		reloadInset.x = Screen.width * 90 / 100;
 		
-		int update_Reload_y = Screen.height * 28 / 100;
-		reloadInset.y = update_Reload_y;	
+		reloadInset.y = Screen.height * 28 / 100;
 		
-		int update_Reload_width = Screen.width * 7 / 100;
-		reloadInset.width = update_Reload_width;
+		reloadInset.width = Screen.width * 7 / 100;
 		
-		int update_Reload_height = Screen.width * 7 / 100;
-		reloadInset.height = update_Reload_height;
+		reloadInset.height = Screen.width * 7 / 100;
 
 		ReloadButt.pixelInset = reloadInset;
 
-		float alphaRH = 0.4f;
-		Color cs = ReloadButt.color;
-		cs.a = alphaRH;
-		ReloadButt.color = cs;
+		Color reloadColor = ReloadButt.color;
+		reloadColor.a = 0.4f;
+		ReloadButt.color = reloadColor;
 
 
 		//----------------------------------------------
 
 		Rect aimInset = AimButton.pixelInset;
 		
-		int update_Aim_x = Screen.width * 80 / 100;
-		aimInset.x = update_Aim_x;	
+		aimInset.x = Screen.width * 80 / 100;
 		
-		int update_Aim_y = Screen.height * 12 / 100;
-		aimInset.y = update_Aim_y;	
+		aimInset.y = Screen.height * 12 / 100;
 		
-		int update_Aim_width = Screen.width * 7 / 100;
-		aimInset.width = update_Aim_width;
+		aimInset.width = Screen.width * 7 / 100;
 		
-		int update_Aim_height = Screen.width * 7 / 100;
-		aimInset.height = update_Aim_height;
+		aimInset.height = Screen.width * 7 / 100;
 
 		AimButton.pixelInset = aimInset;
 
-		float alphaAh = 0.5f;
-		Color az = AimButton.color;
-		az.a = alphaAh;
-		AimButton.color = az;
+		Color aimColor = AimButton.color;
+		aimColor.a = 0.5f;
+		AimButton.color = aimColor;
 
 
 		//--------------------------------------------
@@ -461,19 +437,19 @@ public class Pistola:MonoBehaviour{
 		Bullets = Manage.Balas_Gun;
 		// Touch Controller	
 	
-		foreach (Touch ua in Input.touches){
+		foreach (Touch touch in Input.touches){
 
 			//-----------------------------------------------------------------------------
 
-			if(ua.phase == TouchPhase.Began){			
-			if (AimButton.HitTest(ua.position))
+			if(touch.phase == TouchPhase.Began){			
+			if (AimButton.HitTest(touch.position))
 				Vision(); 
 			}
 
 			//-----------------------------------------------------------------------------		
 
-			if(ua.phase == TouchPhase.Began){					
-			if (Fire.HitTest(ua.position)){ // Disparar mientras no recargue
+			if(touch.phase == TouchPhase.Began){					
+			if (Fire.HitTest(touch.position)){ // Disparar mientras no recargue
 				if (!recargando) {
 					// Pressing fire on an empty magazine starts a reload instead of a shot.
 					if (Clips > 0) { // Que solo funcione mientra tenga un cargador
@@ -487,8 +463,8 @@ public class Pistola:MonoBehaviour{
 
 			// Cancelar disparo en modo maquina
 
-			if (ua.phase == TouchPhase.Ended) {
-				if(EndPhaseR.HitTest(ua.position)){
+			if (touch.phase == TouchPhase.Ended) {
+				if(EndPhaseR.HitTest(touch.position)){
 					StartCoroutine(StopFire());
 					machineoff = true;
 				}
@@ -499,8 +475,8 @@ public class Pistola:MonoBehaviour{
 
 			// Velocidad mover Joystick movimiento Touch
 
-			if (ua.phase == TouchPhase.Moved) 
-				if (Joy.HitTest(ua.position)) 
+			if (touch.phase == TouchPhase.Moved) 
+				if (Joy.HitTest(touch.position)) 
 					if (!disparando)
 						if (!animation.IsPlaying("Shoot"))
 							if (!recargando){
@@ -511,21 +487,21 @@ public class Pistola:MonoBehaviour{
 
 			// Quitar Camina mientras este disparando
 			
-			if (ua.phase == TouchPhase.Ended)
-				if(Endphase.HitTest(ua.position)){
+			if (touch.phase == TouchPhase.Ended)
+				if(Endphase.HitTest(touch.position)){
 				animation["Gun_Walk"].speed = 0.0f;
 				}
 
 			// A resting finger anywhere, including on a button, freezes the walk animation.
-			if (ua.phase == TouchPhase.Stationary) 
+			if (touch.phase == TouchPhase.Stationary) 
 				 animation["Gun_Walk"].speed = 0.0f;
 
 
 			// Recarga de arma con botón HUD
 
 
-			if (ua.phase == TouchPhase.Began){	
-				if (ReloadButt.HitTest(ua.position))
+			if (touch.phase == TouchPhase.Began){	
+				if (ReloadButt.HitTest(touch.position))
 					StartCoroutine (ReloadGun ());
 			}
 
