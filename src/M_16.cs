@@ -160,11 +160,10 @@ if (delayBull == false) {
 
  audio.Play();
         animation.Play("Shoot");
- float tieneAlpha = 1.2f;
- Color colorFovWeapon = Fire.color;
+ Color fireColor = Fire.color;
  // Highlights the fire button while shooting. StopFire returns its alpha to 0.3.
- colorFovWeapon.a = tieneAlpha;
- Fire.color = colorFovWeapon;
+ fireColor.a = 1.2f;
+ Fire.color = fireColor;
 
 }
 }
@@ -258,7 +257,7 @@ reloadsound = false;
  IEnumerator ReloadGun () {
 // Reserve above 33 always covers a full top-up, so the gap is paid in one step. Example: Clips 10
 // gives ClipsLeft 23, so Clips becomes 33 and the reserve drops by 23.
-if (Bullets >33 && Clips < 33) {
+if (Bullets >ClipsMaximos && Clips < ClipsMaximos) {
 recargando = true;
  ClipsLeft  = ClipsMaximos- Clips;
 
@@ -267,13 +266,12 @@ recargando = true;
 Clips = Clips +ClipsLeft;
 Manage.Balas_m16 = Manage.Balas_m16-ClipsLeft;
 
-float recargam = 1.5f;
- yield return new WaitForSeconds(recargam);
+ yield return new WaitForSeconds(1.5f);
  recargando = false;
 
 }
 
-if (Bullets <= 33 && Bullets > 0 && Clips < 33) {
+if (Bullets <= ClipsMaximos && Bullets > 0 && Clips < ClipsMaximos) {
 recargando = true;
  ClipsLeft  = ClipsMaximos- Clips;
 
@@ -295,8 +293,7 @@ Manage.Balas_m16 = Manage.Balas_m16-Manage.Balas_m16 ;
 
  }
 
-float recargam2 = 1.5f;
- yield return new WaitForSeconds(recargam2);
+ yield return new WaitForSeconds(1.5f);
 recargando = false;
 
  }
@@ -310,10 +307,9 @@ IEnumerator StopFire () {
 
 yield return new WaitForSeconds (animation["Shoot"].length);
 animation["Shoot"].wrapMode = WrapMode.Once;
-float tieneAlpha = 0.3f;
-Color colorFovWeapon = Fire.color;
-colorFovWeapon.a = tieneAlpha;
-Fire.color = colorFovWeapon;
+Color fireColor = Fire.color;
+fireColor.a = 0.3f;
+Fire.color = fireColor;
 disparando = false;
 Onmachine = false;
 audio.pitch = 1;
@@ -345,19 +341,17 @@ ReloadButt = GameObject.Find ("ReloadButton").guiTexture;
    AimButton = GetComponent<GUITexture>();
 AimButton = GameObject.Find ("AimButton").guiTexture;
 
-// tp is always 0. Endphase covers the left half of the screen and EndPhaseR the right half, so
+// Endphase covers the left half of the screen and EndPhaseR the right half, so
 // lifting a finger on the right half stops firing.
-int tp = Screen.width-Screen.width;
 Rect endInset = Endphase.pixelInset;
-endInset.x = tp;
+endInset.x = Screen.width-Screen.width;
 endInset.y = Screen.height*0/100;
 endInset.width = Screen.width/2;
 endInset.height = Screen.height;
 Endphase.pixelInset = endInset;
 
-int tpCR = Screen.width/2;
 Rect endInsetR = EndPhaseR.pixelInset;
-endInsetR.x = tpCR;
+endInsetR.x = Screen.width/2;
 endInsetR.y = Screen.height*0/100;
 endInsetR.width = Screen.width/2;
 endInsetR.height = Screen.height;
@@ -365,46 +359,32 @@ EndPhaseR.pixelInset = endInsetR;
 
  Rect fireInset = Fire.pixelInset;
  // Positions scale with the screen. On 1920x1080 the button sits at x 1363, y 270 and is 192x192.
- int tpX = Screen.width*71/100;
- fireInset.x = tpX;
- int tpY = Screen.height*25/100;
- fireInset.y = tpY;
- int tpW = Screen.width*10/100;
- fireInset.width = tpW;
+ fireInset.x = Screen.width*71/100;
+ fireInset.y = Screen.height*25/100;
+ fireInset.width = Screen.width*10/100;
  // Height uses width too, so the button stays square on any aspect ratio.
- int tpH = Screen.width*10/100;
- fireInset.height = tpH;
+ fireInset.height = Screen.width*10/100;
  Fire.pixelInset = fireInset;
 
  Rect reloadInset = ReloadButt.pixelInset;
- int tpX2 = Screen.width*90/100;
- reloadInset.x = tpX2;
- int tpY2 = Screen.height*28/100;
- reloadInset.y = tpY2;
- int tpW2 = Screen.width*7/100;
- reloadInset.width = tpW2;
- int tpH2 = Screen.width*7/100;
- reloadInset.height = tpH2;
+ reloadInset.x = Screen.width*90/100;
+ reloadInset.y = Screen.height*28/100;
+ reloadInset.width = Screen.width*7/100;
+ reloadInset.height = Screen.width*7/100;
  ReloadButt.pixelInset = reloadInset;
- float tieneAlpha2 = 0.4f;
- Color colorFovWeapon2 = ReloadButt.color;
- colorFovWeapon2.a = tieneAlpha2;
- ReloadButt.color = colorFovWeapon2;
+ Color reloadColor = ReloadButt.color;
+ reloadColor.a = 0.4f;
+ ReloadButt.color = reloadColor;
 
  Rect aimInset = AimButton.pixelInset;
-  int tpX3 = Screen.width*80/100;
- aimInset.x = tpX3;
- int tpY3 = Screen.height*12/100;
- aimInset.y = tpY3;
- int tpW3 = Screen.width*7/100;
- aimInset.width = tpW3;
- int tpH3 = Screen.width*7/100;
- aimInset.height = tpH3;
+ aimInset.x = Screen.width*80/100;
+ aimInset.y = Screen.height*12/100;
+ aimInset.width = Screen.width*7/100;
+ aimInset.height = Screen.width*7/100;
  AimButton.pixelInset = aimInset;
- float tieneAlpha3 = 0.5f;
- Color colorFovWeapon3 = AimButton.color;
- colorFovWeapon3.a = tieneAlpha3;
- AimButton.color = colorFovWeapon3;
+ Color aimColor = AimButton.color;
+ aimColor.a = 0.5f;
+ AimButton.color = aimColor;
 
 // The walk clip starts frozen at speed 0. Moving a touch over the joystick sets its speed to 0.5.
 animation.CrossFade("Gun_Walk");
@@ -457,10 +437,9 @@ Bullets = Manage.Balas_m16;
  }
         animation.Play("Shoot");
 
- float tieneAlpha = 1.2f;
- Color colorFovWeapon = Fire.color;
- colorFovWeapon.a = tieneAlpha;
- Fire.color = colorFovWeapon;
+ Color fireColor = Fire.color;
+ fireColor.a = 1.2f;
+ Fire.color = fireColor;
 
  }
  else if (Clips <= 0)
