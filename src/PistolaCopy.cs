@@ -159,11 +159,10 @@ public class PistolaCopy : MonoBehaviour
 			
 			// Alpha above 1 brightens the fire button while shooting; StopFire sets it back to
 			// 0.3.
-			float changeColor = 1.2f;
 			
 			Color PulsingColor = Fire.color;
 			
-			PulsingColor.a = changeColor;
+			PulsingColor.a = 1.2f;
 
 			Fire.color = PulsingColor;
 			
@@ -280,13 +279,9 @@ public class PistolaCopy : MonoBehaviour
 		
 		animation["Shoot"].wrapMode = WrapMode.Once;
 		
-		float changeColor;	
-		
-		changeColor = 0.3f;
-		
 		var PulsingColor = Fire.color;
 		
-		PulsingColor.a = changeColor;
+		PulsingColor.a = 0.3f;
 
 		Fire.color = PulsingColor;
 		
@@ -330,10 +325,9 @@ public class PistolaCopy : MonoBehaviour
 		
 		
 		//responsive left
-		var responsiveValue = Screen.width - Screen.width;
 		// Left and right halves of the screen catch touch releases that stop walking and firing.
 		var EndPhaIz = Endphase.pixelInset;
-		EndPhaIz.x = responsiveValue;
+		EndPhaIz.x = Screen.width - Screen.width;
 		Endphase.pixelInset = EndPhaIz;
 		
 		EndPhaIz.y = Screen.height*0/100;
@@ -347,9 +341,8 @@ public class PistolaCopy : MonoBehaviour
 		
 		
 		//responsive right
-		var responsiveValue2 = Screen.width/2;
 		var EndPhaDr = EndPhaseR.pixelInset;
-		EndPhaDr.x = responsiveValue2;
+		EndPhaDr.x = Screen.width/2;
 		EndPhaseR.pixelInset = EndPhaDr;
 		
 		EndPhaDr.y = Screen.height*0/100;
@@ -393,11 +386,10 @@ public class PistolaCopy : MonoBehaviour
 		RelButPos.height = Screen.width*7/100;
 		ReloadButt.pixelInset = RelButPos;
 		
-		float transpar = 0.2f;
 		
 		var ReloadColor = ReloadButt.color;
 		
-		ReloadColor.a = transpar;
+		ReloadColor.a = 0.2f;
 		
 		ReloadButt.color = ReloadColor;
 		
