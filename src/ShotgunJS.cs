@@ -330,7 +330,7 @@ public class ShotgunJS : MonoBehaviour
 		// Update, so it can lag a frame). Above 8 the full refill is taken without checking the
 		// reserve; from 1 to 8 the refill is capped by what the reserve holds. A zero reserve only
 		// logs.
-		if (Bullets > 8 && ShotgunJS.Clips < 8)
+		if (Bullets > ClipsMaximos && ShotgunJS.Clips < ClipsMaximos)
 		{
 			base.animation["Reload_Shotgun"].wrapMode = WrapMode.PingPong;
 			recargando = true;
@@ -351,7 +351,7 @@ public class ShotgunJS : MonoBehaviour
 			recargando = false;
 			base.animation.CrossFade("Reload");
 		}
-		if (Bullets <= 8 && Bullets > 0 && ShotgunJS.Clips < 8)
+		if (Bullets <= ClipsMaximos && Bullets > 0 && ShotgunJS.Clips < ClipsMaximos)
 		{
 			recargando = true;
 			base.audio.clip = ReloadClip;
